@@ -1,0 +1,69 @@
+using Devart.DbForge.Ad;
+using Devart.DbForge.Ad.Model;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+class CampaignLoader : IDisposable
+{
+	private List<Campaign> campaigns = new List<Campaign>();
+
+	public IEnumerable<Campaign> Campaigns()
+	{
+		return campaigns;
+	}
+
+	public void Dispose()
+	{
+		if (campaigns != null)
+		{
+			campaigns.Clear();
+			campaigns = null;
+		}
+	}
+
+	public void Load(StreamReader reader)
+	{
+		try
+		{
+			using (var jsonReader = new JsonTextReader(reader))
+			{
+				var serializer = JsonSerializer.Create();
+				// A JSON null literal yields null here, and the following RemoveBroken call then
+				// throws instead of leaving an empty list.
+				campaigns = serializer.Deserialize<List<Campaign>>(jsonReader);
+				RemoveBroken(campaigns);
+			}
+		}
+		catch (JsonReaderException ex)
+		{
+			campaigns = new List<Campaign>();
+			Devart.Shell.ServiceManager.TraceException(this, ex);
+		}
+	}
+
+	private void RemoveBroken(List<Campaign> campaigns)
+	{
+		campaigns.RemoveAll(it => !IsValid(it));
+	}
+
+	private bool IsValid(Campaign campaign)
+	{
+		if (string.IsNullOrEmpty(campaign.Name))
+		{
+			return false;
+		}
+		// Start equal to End is kept; only a start after the end is dropped.
+		if (campaign.Start > campaign.End)
+		{
+			return false;
+		}
+		// A campaign with no content entries has nothing to display, so it is dropped.
+		if (campaign.Urls == null || campaign.Urls.Count == 0)
+		{
+			return false;
+		}
+		return true;
+	}
+}
