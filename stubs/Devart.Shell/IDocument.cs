@@ -1,0 +1,7 @@
+// Stand-in for the shell framework's document.
+namespace Devart.Shell
+{
+    public partial interface IDocument
+    {
+    }
+}
