@@ -97,7 +97,7 @@ namespace ProgressDialogs
 		}
 
 		private ITextEditor _textEditor;
-		private ISynchronizeInvokeEx _syncInvoke;
+		private System.ComponentModel.ISynchronizeInvoke _syncInvoke;
 		private CancellationTokenSource _cts;
 		private ProgressDialog _progressForm;
 		private int _progress;
