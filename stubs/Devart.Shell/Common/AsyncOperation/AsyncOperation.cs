@@ -55,6 +55,10 @@ namespace Devart.Shell.Common.AsyncOperation
             {
                 OnDone(new AsyncOperationEventArgs(error, cancelRequested));
             }
+            catch (Exception ex)
+            {
+                Tracer.WriteException(ex);
+            }
             finally
             {
                 done.Set();
