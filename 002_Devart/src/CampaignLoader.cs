@@ -30,13 +30,11 @@ class CampaignLoader : IDisposable
 			using (var jsonReader = new JsonTextReader(reader))
 			{
 				var serializer = JsonSerializer.Create();
-				// A JSON null literal yields null here, and the following RemoveBroken call then
-				// throws instead of leaving an empty list.
-				campaigns = serializer.Deserialize<List<Campaign>>(jsonReader);
+				campaigns = serializer.Deserialize<List<Campaign>>(jsonReader) ?? new List<Campaign>();
 				RemoveBroken(campaigns);
 			}
 		}
-		catch (JsonReaderException ex)
+		catch (JsonException ex)
 		{
 			campaigns = new List<Campaign>();
 			Devart.Shell.ServiceManager.TraceException(this, ex);
@@ -50,7 +48,7 @@ class CampaignLoader : IDisposable
 
 	private bool IsValid(Campaign campaign)
 	{
-		if (string.IsNullOrEmpty(campaign.Name))
+		if (campaign == null || string.IsNullOrEmpty(campaign.Name))
 		{
 			return false;
 		}

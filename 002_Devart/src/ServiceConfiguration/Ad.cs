@@ -123,9 +123,9 @@ namespace AdService {
 
             // Only dates are compared, so a campaign whose Start and End are the same day is
             // active for that whole day.
-            currentRule = SelectRule(campaignLoader.Campaigns, DateTime.Today);
+            currentRule = SelectRule(campaignLoader.Campaigns(), DateTime.Today);
             if (currentRule != null) {
-                Tracer.WriteInfoLine("Ad | Create scheduler: '{0}'", new object[]{currentRule.GetName()});
+                Tracer.WriteInfoLine("Ad | Create scheduler: '{0}'", new object[]{currentRule.GetCampaignName()});
                 currentRule.AddShown(new EventHandler(OnRuleShown));
                 timer.Enabled = true;
             }
@@ -174,7 +174,7 @@ namespace AdService {
 
                 // Done after both the feed and the cache are read so the history matches the
                 // campaigns in the current feed.
-                showHistory.Update(campaignLoader.Campaigns);
+                showHistory.Update(campaignLoader.Campaigns());
             }
         }
 
@@ -187,7 +187,7 @@ namespace AdService {
                 // campaign name.
                 ShowInfo showInfo = showHistory.GetShowInfos().FirstOrDefault(si => si.Name == campaign.Name);
                 AdRule rule = null;
-                if (campaign.Regularity == Regularity.Always) {
+                if (campaign.Regularity == Regularity.OnStart) {
                     rule = new AlwaysRule(campaign, showInfo);
                 } else if (campaign.Regularity == Regularity.EveryTwoDays) {
                     FrequencyRule frequencyRule = new FrequencyRule(campaign, showInfo);
@@ -197,9 +197,8 @@ namespace AdService {
                     rule = new WeeklyRule(campaign, showInfo);
                 }
 
-                // A campaign with a Regularity other than the three handled above leaves rule null
-                // here.
-                if (rule.CanShow()) {
+                // A campaign with a Regularity other than the three handled above has no rule.
+                if (rule != null && rule.AreConditionsMet()) {
                     // Default campaigns are set aside; when several are due, the last one in feed
                     // order is kept.
                     if (campaign.IsDefault) {
@@ -226,13 +225,14 @@ namespace AdService {
             }
 
             AdRule rule = (AdRule)sender;
-            Tracer.WriteInfoLine("Ad | Scheduler '{0}' done.", new object[]{rule.GetName()});
+            Tracer.WriteInfoLine("Ad | Scheduler '{0}' done.", new object[]{rule.GetCampaignName()});
             // Only the date is stored, so a daily or two-day rule compares whole days, not hours
             // since the last show.
             rule.GetShowInfo().LastShowed = DateTime.Now.Date;
             try {
                 // File.Create is closed at once so the StreamWriter below can open the same path.
                 if (!File.Exists(cacheFilePath)) {
+                    Directory.CreateDirectory(Path.GetDirectoryName(cacheFilePath));
                     File.Create(cacheFilePath).Close();
                 }
 
