@@ -79,8 +79,8 @@ namespace Tests.Advertisement
             }
         }
 
-        // "Old" ended yesterday and comes first; "Odd" has an unknown regularity; "Default" is the fallback; daysAgo is when Spring was
-        // last shown (null: never).
+        // "Old" ended yesterday and comes first; "Odd" has an unknown regularity; "Default" is the
+        // fallback; daysAgo is when Spring was last shown (null: never).
         [Theory]
         [InlineData("OnStart", 0, "Spring")]
         [InlineData("EveryTwoDays", 1, "Default")]
