@@ -17,16 +17,15 @@ namespace Tests.CodeAnalysis
         public IdeType IdeType { get; set; }
     }
 
-    class FakeEditor : ITextEditor, ISqlDocument, IDocumentsService
+    class FakeEditor : SqlDocument
     {
+        public DocumentsService Documents = new DocumentsService();
         public Func<Form, DialogResult> ProgressResult = f => DialogResult.OK;
         public object[] Shown;
         public readonly ManualResetEvent ResultsShown = new ManualResetEvent(false);
-        public string Text { get; set; }
-        public ITextEditor TextEditor => this;
-        public IDocument ActiveDocument { get; set; }
+        public IDocument ActiveDocument { set => Documents.ActiveWindow = value?.Window; }
 
-        public DialogResult ShowWinFormsDialog(Form form)
+        public override DialogResult ShowWinFormsDialog(Form form)
         {
             if (form is Devart.Shell.Controls.ProgressDialog)
                 return ProgressResult(form);
@@ -46,10 +45,13 @@ namespace Tests.CodeAnalysis
         public object Invoke(Delegate method, object[] args) => method.DynamicInvoke(args);
     }
 
-    class FakeCommand : ICommand
+    class FakeCommand : Command
     {
-        public string Name => "AnalyzeCode";
-        public string Group => "CodeAnalysis";
+        public FakeCommand()
+        {
+            Name = "AnalyzeCode";
+            Group = "CodeAnalysis";
+        }
     }
 
     static class Shell
@@ -57,9 +59,9 @@ namespace Tests.CodeAnalysis
         public static FakeEditor Setup(string sql, IdeType ide = IdeType.Studio)
         {
             var editor = new FakeEditor { Text = sql };
-            editor.ActiveDocument = editor;
+            editor.Documents.CreateDocumentWindow(editor);
             ServiceManager.Shell = new FakeShell { IdeType = ide };
-            ServiceManager.AddService<IDocumentsService>(editor);
+            ServiceManager.AddService<IDocumentsService>(editor.Documents);
             ServiceManager.AddService<IOptionsService>(new OptionsService());
             ServiceManager.AddService<ISynchronizeInvoke>(new InlineInvoke());
             return editor;

@@ -1,0 +1,30 @@
+// Stand-in for the shared database layer's shell: the studio host with SQL documents and the
+// trial activation commands of the product.
+using Devart.DbForge.Core.Trial;
+using Devart.Shell;
+using Devart.Shell.Studio;
+
+namespace Devart.DbForge.Shell
+{
+    public abstract class DbForgeShell : StudioShell
+    {
+        protected DbForgeShell(StudioInitParameters parameters)
+            : base(parameters)
+        {
+        }
+
+        public IActivationCommands ActivationCommands { get; private set; }
+
+        protected override void InitializeBaseServices()
+        {
+            base.InitializeBaseServices();
+            ((DocumentsService)ServiceManager.Documents).Factory = (moniker, view) => new SqlDocument { Moniker = moniker, View = view };
+            ActivationCommands = CreateActivationCommands();
+        }
+
+        protected virtual IActivationCommands CreateActivationCommands()
+        {
+            return null;
+        }
+    }
+}

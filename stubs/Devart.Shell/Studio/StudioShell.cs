@@ -1,0 +1,217 @@
+// Stand-in for the shell framework's studio host: the start parameters and the shell that runs
+// the module life cycle (features, base services, modules, commands, handlers, first idle) and
+// shows the main window with the menus and toolbars built from the registered bars.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Devart.Shell.Integration.Interfaces;
+using HandlerRegistrator = Devart.Shell.Core.Interfaces.Services.Command.ICommandHandlerRegistrator;
+
+namespace Devart.Shell.Studio
+{
+    public class StudioUISettings
+    {
+        public bool ToolbarsCustomization { get; set; }
+    }
+
+    public class StudioInitParameters
+    {
+        public StudioInitParameters(IProductInfo productInfo)
+        {
+            ProductInfo = productInfo;
+        }
+
+        public IProductInfo ProductInfo { get; }
+        public string ApplicationName { get; set; }
+        public string MainFormCaption { get; set; }
+        public Assembly DefaultLayoutResourceAssembly { get; set; }
+        public string DefaultLayoutResourceName { get; set; }
+        public StudioUISettings UI { get; } = new StudioUISettings();
+    }
+
+    public abstract class StudioShell : IShell, IDisposable
+    {
+        bool firstIdleDone;
+
+        protected StudioShell(StudioInitParameters parameters)
+        {
+            Parameters = parameters;
+        }
+
+        public StudioInitParameters Parameters { get; }
+
+        public IProductInfo ProductInfo => Parameters.ProductInfo;
+
+        public virtual IdeType IdeType => IdeType.Studio;
+
+        public Form MainForm { get; private set; }
+
+        protected HandlerRegistrator CommandTarget => (HandlerRegistrator)ServiceManager.Commands;
+
+        /// <summary>Raised on the UI thread once the first idle work is done.</summary>
+        public event EventHandler Started;
+
+        public void Start()
+        {
+            Load();
+            Application.Run(MainForm);
+        }
+
+        /// <summary>Runs the life cycle up to the main window, without a message loop.</summary>
+        public void Load()
+        {
+            ServiceManager.Shell = this;
+            var features = new FeaturesService();
+            var documents = new DocumentsService();
+            ServiceManager.AddService<IFeaturesService>(features);
+            ServiceManager.AddService<ICommandService>(new CommandService());
+            ServiceManager.AddService<ICommandBarService>(new CommandBarService());
+            ServiceManager.AddService<IModulesService>(new ModulesService());
+            ServiceManager.AddService<IDocumentsService>(documents);
+            ServiceManager.AddService<IWindowsService>(documents);
+            ServiceManager.AddService<IOptionsService>(new OptionsService());
+            ServiceManager.AddService<IUIContextsService>(new UIContextsService());
+            ServiceManager.AddService<IIocContainer>(new IocContainer());
+            ServiceManager.AddService<IConnectionsService>(new ConnectionsService());
+            InitializeFeatures(features);
+            InitializeBaseServices();
+            var modules = (ModulesService)ServiceManager.Modules;
+            modules.Register(GetType().GetCustomAttribute<ModuleAttribute>()?.Id ?? Guid.Empty, this);
+            modules.LoadModules(ModulesService.AssembliesBeside(GetType().Assembly), features);
+            RegisterCommands((ICommandsIntegration)ServiceManager.Commands);
+            modules.InitializeCommands();
+            RegisterCommandHandlers();
+            modules.Setup();
+            MainForm = CreateMainForm();
+            ServiceManager.AddService<System.ComponentModel.ISynchronizeInvoke>(MainForm);
+            ServiceManager.AddService(new XtraBars.Info.InfoBarService(MainForm));
+            Application.Idle += OnIdle;
+        }
+
+        void OnIdle(object sender, EventArgs e)
+        {
+            if (firstIdleDone)
+                return;
+            firstIdleDone = true;
+            Application.Idle -= OnIdle;
+            OnFirstIdle();
+            OnAfterFirstIdle();
+            Started?.Invoke(this, EventArgs.Empty);
+        }
+
+        protected virtual void InitializeFeatures(IFeaturesContainer inFeaturesContainer)
+        {
+        }
+
+        protected virtual void InitializeBaseServices()
+        {
+            ServiceManager.AddService<IProjectsService>(new ProjectsService());
+        }
+
+        /// <summary>The shell's own menus, which the parts place their entries into.</summary>
+        public virtual void RegisterCommands(ICommandsIntegration targetIntegration)
+        {
+            var bars = ServiceManager.CommandBars;
+            bars.AddCommandBar(CommandBarType.MenuBar, "CRMainMenu", null, null, 0);
+            bars.AddCommandBar(CommandBarType.MenuBar, "CRFileMenu", "&File", "CRMainMenu", 100);
+            bars.AddCommandBar(CommandBarType.MenuBar, "CRFileNew", "&New", "CRFileMenu", 100);
+            bars.AddCommandBar(CommandBarType.MenuBar, "CRViewMenu", "&View", "CRMainMenu", 300);
+            bars.AddCommandBar(CommandBarType.MenuBar, "CRViewOtherWindowsMenu", "Other Windows", "CRViewMenu", 2000);
+            bars.AddCommandBar(CommandBarType.MenuBar, "TasksMenu", "&Tasks", "CRMainMenu", 600);
+            bars.AddCommandBar(CommandBarType.MenuBar, "CRHelpMenu", "&Help", "CRMainMenu", 900);
+        }
+
+        protected virtual void RegisterCommandHandlers()
+        {
+        }
+
+        protected virtual void OnFirstIdle()
+        {
+        }
+
+        protected virtual void OnAfterFirstIdle()
+        {
+        }
+
+        protected virtual void OnUnload()
+        {
+            ((ModulesService)ServiceManager.Modules)?.DetachAll();
+        }
+
+        public virtual void Dispose()
+        {
+            Application.Idle -= OnIdle;
+            MainForm?.Dispose();
+            ServiceManager.Shell = null;
+        }
+
+        Form CreateMainForm()
+        {
+            var form = new Form { Text = Parameters.MainFormCaption, Size = new Size(1024, 768), StartPosition = FormStartPosition.CenterScreen };
+            var bars = (CommandBarService)ServiceManager.CommandBars;
+            var documents = (DocumentsService)ServiceManager.Documents;
+            var tabs = new TabControl { Dock = DockStyle.Fill };
+            documents.WindowCreated += window =>
+            {
+                var page = new TabPage(window.Document.Moniker) { Tag = window };
+                ((Window)window).Control = page;
+                tabs.TabPages.Add(page);
+                tabs.SelectedTab = page;
+            };
+            tabs.SelectedIndexChanged += (s, e) => documents.ActiveWindow = tabs.SelectedTab?.Tag as IWindow;
+            form.Controls.Add(tabs);
+            foreach (var toolbar in bars.Bars.Where(b => b.Type == CommandBarType.ToolBar && b.Visible).OrderByDescending(b => b.Order))
+            {
+                var strip = new ToolStrip { Name = toolbar.Name, Text = toolbar.DisplayName };
+                strip.Items.AddRange(CreateItems(bars, toolbar.Name, false));
+                form.Controls.Add(strip);
+            }
+            var menu = new MenuStrip { Name = "CRMainMenu" };
+            menu.Items.AddRange(CreateItems(bars, "CRMainMenu", true));
+            form.MainMenuStrip = menu;
+            form.Controls.Add(menu);
+            return form;
+        }
+
+        /// <summary>
+        /// The items of one bar: its sub-menus and the controls whose command is registered, in
+        /// order, with a separator before a control that begins a group. Empty menus are left out.
+        /// </summary>
+        ToolStripItem[] CreateItems(CommandBarService bars, string barName, bool menu)
+        {
+            var entries = new List<Tuple<int, ToolStripItem>>();
+            foreach (var bar in bars.ChildBars(barName).Where(b => b.Type == CommandBarType.MenuBar))
+            {
+                var children = CreateItems(bars, bar.Name, true);
+                if (children.Length == 0)
+                    continue;
+                var item = new ToolStripMenuItem(bar.DisplayName) { Name = bar.Name };
+                item.DropDownItems.AddRange(children);
+                entries.Add(Tuple.Create(bar.Order, (ToolStripItem)item));
+            }
+            foreach (var control in bars.ControlsOf(barName))
+            {
+                if (control.CommandName == null)
+                {
+                    entries.Add(Tuple.Create(control.Order, (ToolStripItem)new ToolStripSeparator()));
+                    continue;
+                }
+                ICommand command = ServiceManager.Commands.FindCommand(control.CommandName, control.Group);
+                if (command == null)
+                    continue;
+                if (control.BeginGroup)
+                    entries.Add(Tuple.Create(control.Order, (ToolStripItem)new ToolStripSeparator()));
+                ToolStripItem item = menu ? new ToolStripMenuItem(command.Text) : (ToolStripItem)new ToolStripButton(command.Text);
+                item.Name = command.Group + "." + command.Name;
+                item.ToolTipText = command.ToolTip;
+                item.Tag = command;
+                item.Click += (s, e) => ((ICommandTarget)ServiceManager.Commands).InvokeCommand(command, null);
+                entries.Add(Tuple.Create(control.Order, item));
+            }
+            return entries.OrderBy(e => e.Item1).Select(e => e.Item2).ToArray();
+        }
+    }
+}
