@@ -1,20 +1,20 @@
 using System;
-using System.Threading;
 using Devart.DbForge.Ad.Model;
+using Devart.Shell;
 using NagWindow;
 
 // Shows a campaign in a NagForm. The service reports from a timer thread, so the form is built on
-// the thread that built the observer (the UI thread, in Module.Attach).
+// the shell's UI thread.
 class NagFormObserver : ICampaignObserver
 {
-	private readonly SynchronizationContext context = SynchronizationContext.Current;
 	private EventHandler changed;
 
 	public void NotifyCampaign(Campaign campaign)
 	{
-		if (context != null)
+		var ui = ServiceManager.SyncInvoke;
+		if (ui != null && ui.InvokeRequired)
 		{
-			context.Post(state => Show(campaign), null);
+			ui.BeginInvoke(new Action(() => Show(campaign)), null);
 		}
 		else
 		{

@@ -14,11 +14,18 @@ namespace Devart.DbForge
         public static string NewQueryBuilderCmdToolTip => "New Query";
         public static string NewQueryBuilderToolCmdText => "Query Builder";
         public static string NewQueryBuilderToolCmdTooltip => "Opens a new query document";
+        public static string DataComparisonToolCmdText => "Data Comparison";
+        public static string DataComparisonToolCmdTooltip => "New data comparison";
+        public static string NewQueryProfilerToolCmdText => "Query Profiler";
+        public static string NewQueryProfilerToolCmdTooltip => "New query profiling";
+        public static string FindDataCmdText => "Find Data";
+        public static string FindDataCmdTooltip => "Searches data in the database";
     }
 
-    public static partial class ErrorsRes
+    public static partial class SR
     {
-        public static string FeatureNotSupported => "This feature is not supported in the current edition.";
+        public static string NewQueryBuilderCmdText => "Query Builder";
+        public static string NewQueryBuilderNewCmdText => "&Query";
     }
 
     public static partial class CommonModules

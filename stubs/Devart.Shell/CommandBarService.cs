@@ -22,6 +22,8 @@ namespace Devart.Shell
         DDButton,
         PopupMenu = DDButton,
         SplitButton,
+        BarCommandWithText,
+        TrackBar,
     }
 
     [Flags]

@@ -18,3 +18,11 @@ namespace Devart.Shell
         }
     }
 }
+
+namespace Devart.Shell
+{
+    public static partial class ErrorsRes
+    {
+        public static string FeatureNotSupported => "This feature is not supported in the current edition.";
+    }
+}

@@ -33,10 +33,11 @@ namespace Tests.Advertisement
         {
             string page = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".html");
             File.WriteAllText(page, "<p>Spring sale</p>");
-            SynchronizationContext previous = SynchronizationContext.Current;
             try
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                var ui = new Control();
+                ui.CreateControl();
+                Devart.Shell.ServiceManager.AddService<System.ComponentModel.ISynchronizeInvoke>(ui);
                 var observer = new NagFormObserver();
                 var campaign = new Campaign { Name = "Spring", WindowSize = new Size(320, 240), Urls = new List<ContentInfo> { new ContentInfo { Url = new Uri(page).AbsoluteUri } } };
                 Task.Run(() => observer.NotifyCampaign(campaign)).Wait();
@@ -57,7 +58,7 @@ namespace Tests.Advertisement
             }
             finally
             {
-                SynchronizationContext.SetSynchronizationContext(previous);
+                Devart.Shell.ServiceManager.RemoveService<System.ComponentModel.ISynchronizeInvoke>();
                 File.Delete(page);
             }
         }
