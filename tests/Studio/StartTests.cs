@@ -33,6 +33,7 @@ namespace Tests.Studio
         {
             string[] fileNew = null, toolbar = null;
             bool projectRegistered = false;
+            object layout = null;
             using (StudioApplication studio = CreateStudio())
             {
                 studio.Started += (s, e) =>
@@ -42,6 +43,7 @@ namespace Tests.Studio
                     fileNew = ((ToolStripMenuItem)file.DropDownItems["CRFileNew"]).DropDownItems.Cast<ToolStripItem>().Select(i => i.Name).ToArray();
                     toolbar = studio.MainForm.Controls.OfType<ToolStrip>().Single(t => t.Name == "ToolbarStandard").Items.Cast<ToolStripItem>().Select(i => i.Name).ToArray();
                     projectRegistered = ((ProjectsService)ServiceManager.Projects).ProjectInfos.Any(p => p.Extension == ".mydev");
+                    layout = studio.DefaultLayout;
                     studio.MainForm.Close();
                 };
                 studio.Start();
@@ -50,6 +52,7 @@ namespace Tests.Studio
             Assert.Equal(new[] { "Standard.NewSql", "Standard.NewQuery" }, fileNew);
             Assert.Equal(new[] { "", "Standard.NewSql", "Standard.NewQuery" }, toolbar);
             Assert.True(projectRegistered);
+            Assert.NotNull(layout);
         }
 
         internal static StudioApplication CreateStudio()

@@ -49,6 +49,9 @@ namespace Devart.Shell.Studio
 
         public Form MainForm { get; private set; }
 
+        /// <summary>The default layout read from the resource that the start parameters name.</summary>
+        public System.Xml.Linq.XDocument DefaultLayout { get; private set; }
+
         protected HandlerRegistrator CommandTarget => (HandlerRegistrator)ServiceManager.Commands;
 
         /// <summary>Raised on the UI thread once the first idle work is done.</summary>
@@ -85,6 +88,8 @@ namespace Devart.Shell.Studio
             modules.InitializeCommands();
             RegisterCommandHandlers();
             modules.Setup();
+            using (var layout = Parameters.DefaultLayoutResourceAssembly?.GetManifestResourceStream(Parameters.DefaultLayoutResourceName ?? string.Empty))
+                DefaultLayout = layout == null ? null : System.Xml.Linq.XDocument.Load(layout);
             MainForm = CreateMainForm();
             ServiceManager.AddService<System.ComponentModel.ISynchronizeInvoke>(MainForm);
             ServiceManager.AddService(new XtraBars.Info.InfoBarService(MainForm));
