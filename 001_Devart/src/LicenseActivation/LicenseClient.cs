@@ -13,10 +13,6 @@ using gVqrEcpubAxlFjMf52j;
 using hZdDxKpL66IupR0cfuS;
 using k2Zt4JpkGQdeuURlgvE;
 using kfx8vjp9HaSrXI3FmKi;
-using kIBLapp6FSZD7p6hGPy;
-using mLeEbi5Q1E9TgQ4wX4x;
-using pvtrG7513nHMMTY86vO;
-using qAbGBepvmojQg72auso;
 
 namespace LicenseActivation
 {

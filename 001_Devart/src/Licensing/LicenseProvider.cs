@@ -4,7 +4,7 @@ namespace Licensing {
     using IsnjdKZYsi9LBsaUvF;
     
     
-    internal static class LicenseProvider {
+    internal static class LicenseInfoProvider {
 		
         /// <summary>
         /// Nothing is cached here, so every read goes back to the registry for the current licence.

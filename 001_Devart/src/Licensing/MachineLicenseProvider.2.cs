@@ -407,16 +407,16 @@ namespace Licensing
 								// Only one HeartbeatSession is kept; the previous one is stopped
 								// before it is replaced, so two heartbeats never run against the
 								// same static slot.
-								if (MachineLicenseProvider.HeartbeatSession.Active != null)
+								if (MachineLicenseProvider.HeartbeatSession.Instance != null)
 								{
-									MachineLicenseProvider.HeartbeatSession.Active.StopHeartbeat();
+									MachineLicenseProvider.HeartbeatSession.Instance.StopHeartbeat();
 								}
-								MachineLicenseProvider.HeartbeatSession.Active = new MachineLicenseProvider.HeartbeatSession(nonce, machineKey, guid, seats, serverAddress, interval, licenseRecord);
+								MachineLicenseProvider.HeartbeatSession.Instance = new MachineLicenseProvider.HeartbeatSession(nonce, machineKey, guid, seats, serverAddress, interval, licenseRecord);
 								// Both the due time and the period are interval seconds; for
 								// example, 60 gives a first check after 60000 ms and then every
 								// 60000 ms. An interval of 0 makes the Timer fire once
 								// immediately.
-								MachineLicenseProvider.HeartbeatSession.Active.HeartbeatTimer = new Timer(new TimerCallback(MachineLicenseProvider.HeartbeatSession.Active.CheckHeartbeat), null, interval * 1000, interval * 1000);
+								MachineLicenseProvider.HeartbeatSession.Instance.HeartbeatTimer = new Timer(new TimerCallback(MachineLicenseProvider.HeartbeatSession.Instance.CheckHeartbeat), null, interval * 1000, interval * 1000);
 								result = true;
 							}
 							else
@@ -586,8 +586,8 @@ namespace Licensing
 								// the keep-alive timer calls Validate every interval seconds.
 								MachineLicenseProvider.LicenseSession session = new MachineLicenseProvider.LicenseSession(nonce, machineKey, guid, seats, serverRecord.OwnerCompanyName, interval, licenseRecord, service, channelFactory);
 								session.EndpointUrl = serverRecord.OwnerCompanyName;
-								session.Binding = new NetTcpBinding(securityMode);
-								session.Binding.MaxConnections = 4500;
+								session.TcpBinding = new NetTcpBinding(securityMode);
+								session.TcpBinding.MaxConnections = 4500;
 								session.Credential = credential;
 								MachineLicenseProvider.LicenseSession.RegisterSession(session.ServiceAddress, session);
 								session.KeepAliveTimer = new Timer(new TimerCallback(session.Validate), null, interval * 1000, interval * 1000);
@@ -746,7 +746,7 @@ namespace Licensing
 						if (loaded && !MachineLicenseProvider.IsRefreshing)
 						{
 							MachineLicenseProvider.IsRefreshing = true;
-							MachineLicenseProvider.RefreshScheduler.RefreshTimer = new Timer(new TimerCallback(MachineLicenseProvider.RefreshScheduler.CheckLicenseOnce), null, 500, 500);
+							MachineLicenseProvider.LicenseRecheck.RefreshTimer = new Timer(new TimerCallback(MachineLicenseProvider.LicenseRecheck.CheckLicenseOnce), null, 500, 500);
 							Shell.ProtectionHelper.Refreshing += MachineLicenseProvider.DetachRefreshHandler;
 						}
 					}

@@ -80,7 +80,7 @@ namespace Licensing
 				{
 					try
 					{
-						HostName = bcd();
+						HostName = GetDiskVolumeId();
 					}
 					catch
 					{
@@ -308,7 +308,7 @@ namespace Licensing
 			{
 				try
 				{
-					string text = bci();
+					string text = GetMacAddress();
 					if (text.Length == 0)
 					{
 						text = string.Empty;

@@ -44,18 +44,18 @@ namespace Licensing
 						LicenseData = new LicenseTable2(1024);
 						int byteIdx = 0;
 						// bhw advances byteIdx, so the blobs must be read in exactly this order.
-						LicenseData.meFEr8NaF0 = new LicenseBlob(bhw(ref byteIdx, buffer));
-						LicenseData.EqCE6Om24e = new LicenseBlob(bhw(ref byteIdx, buffer));
+						LicenseData.meFEr8NaF0 = new LicenseBlob(ReadSizedBlock(ref byteIdx, buffer));
+						LicenseData.EqCE6Om24e = new LicenseBlob(ReadSizedBlock(ref byteIdx, buffer));
 						// The last six blobs are optional and are read only while at least two
 						// more bytes remain.
 						if (byteIdx < buffer.Length - 1)
 						{
-							LicenseData.JONEudftYM = new LicenseBlob(bhw(ref byteIdx, buffer));
-							LicenseData.Jl5Esiq105 = new LicenseBlob(bhw(ref byteIdx, buffer));
-							LicenseData.flJE4IMhMq = new LicenseBlob(bhw(ref byteIdx, buffer));
-							LicenseData.Se2EyIHuKQ = new LicenseBlob(bhw(ref byteIdx, buffer));
-							LicenseData.zc3EoxsmRZ = new LicenseBlob(bhw(ref byteIdx, buffer));
-							LicenseData.JcpE5lMjRT = new LicenseBlob(bhw(ref byteIdx, buffer));
+							LicenseData.JONEudftYM = new LicenseBlob(ReadSizedBlock(ref byteIdx, buffer));
+							LicenseData.Jl5Esiq105 = new LicenseBlob(ReadSizedBlock(ref byteIdx, buffer));
+							LicenseData.flJE4IMhMq = new LicenseBlob(ReadSizedBlock(ref byteIdx, buffer));
+							LicenseData.Se2EyIHuKQ = new LicenseBlob(ReadSizedBlock(ref byteIdx, buffer));
+							LicenseData.zc3EoxsmRZ = new LicenseBlob(ReadSizedBlock(ref byteIdx, buffer));
+							LicenseData.JcpE5lMjRT = new LicenseBlob(ReadSizedBlock(ref byteIdx, buffer));
 						}
 					}
 				}

@@ -625,7 +625,7 @@ namespace Licensing {
                     }
                     MachineLicenseProvider.ShowMessage(message);
                 }
-                LicenseRuntime.Current.jJhxSIrrMU();
+                LicenseRuntime.Current.Shutdown();
                 if (record.ShowExpiryWarning)
                 {
                     try
@@ -709,19 +709,19 @@ namespace Licensing {
             {
                 if ((DateTime.Now - lastHeartbeat).TotalSeconds > maxSilenceSeconds)
                 {
-                    if (LicenseRuntime.Current.Os6x7WQbUy().A6CxTnN9f0)
+                    if (LicenseRuntime.Current.GetInstance().IsClientMode)
                     {
-                        LicenseRuntime.Current.Os6x7WQbUy().FqxxLwTQum = LicenseState.LicenseStatus.ServerUnreachable;
+                        LicenseRuntime.Current.GetInstance().Status = LicenseState.LicenseStatus.ServerUnreachable;
                     }
                     else
                     {
-                        if (LicenseRuntime.Current.Os6x7WQbUy().JLtbnlGMtK() == LicenseStorageType.LicenseStorageKind.HDD)
-                            LicenseRuntime.Current.Os6x7WQbUy().eZ8bTrq8ee(LicenseState.LicenseStatus.ServerUnreachable);
-                        if (LicenseRuntime.Current.Os6x7WQbUy().JLtbnlGMtK() == LicenseStorageType.LicenseStorageKind.ExternalAssembly)
-                            LicenseRuntime.Current.Os6x7WQbUy().jXFb5fvBVd(LicenseState.LicenseStatus.ServerUnreachable);
+                        if (LicenseRuntime.Current.GetInstance().GetStorageKind() == LicenseStorageType.LicenseStorageKind.HDD)
+                            LicenseRuntime.Current.GetInstance().SaveHddStatus(LicenseState.LicenseStatus.ServerUnreachable);
+                        if (LicenseRuntime.Current.GetInstance().GetStorageKind() == LicenseStorageType.LicenseStorageKind.ExternalAssembly)
+                            LicenseRuntime.Current.GetInstance().SaveExternalStatus(LicenseState.LicenseStatus.ServerUnreachable);
                     }
                     StopHeartbeat();
-                    LicenseRuntime.Current.o8txYCy15Z();
+                    LicenseRuntime.Current.Shutdown();
                     ApplyLicenseResult(licenseData);
                     return;
                 }

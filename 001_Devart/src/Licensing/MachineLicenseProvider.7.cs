@@ -687,7 +687,7 @@ namespace Licensing
                         // Fallback: builds a new factory for EndpointUrl, applies the Windows
                         // credential when one is set, and keeps it as ServiceAddress's factory for
                         // later attempts. If this also fails, Channel stays null.
-                        ChannelFactory<ILicenseService> factory = new ChannelFactory<ILicenseService>(P2b3GCyho, new EndpointAddress(new Uri(EndpointUrl)));
+                        ChannelFactory<ILicenseService> factory = new ChannelFactory<ILicenseService>(TcpBinding, new EndpointAddress(new Uri(EndpointUrl)));
                         if (Credential != null)
                         {
                             factory.Credentials.Windows.ClientCredential = Credential;

@@ -11,6 +11,8 @@ using System.Timers;
 using System.Reflection;
 using System.Threading;
 using System.Runtime.InteropServices;
+using b;
+using Shell;
 
 namespace Licensing {
 

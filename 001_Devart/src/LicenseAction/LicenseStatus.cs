@@ -1,0 +1,10 @@
+namespace LicenseAction
+{
+	// The outcome of an activation against a licence server.
+	internal enum LicenseStatus
+	{
+		Valid,
+		Invalid,
+		Expired
+	}
+}
