@@ -268,8 +268,17 @@ namespace Licensing {
 					return new RuntimeLicense(this, "");
 				}
 			}
-			License result = ban(c, e, f, l, false, false, false, "", "", null, false, false, false);
-			IsLicensing = false;
+			License result;
+			try
+			{
+				result = ban(c, e, f, l, false, false, false, "", "", null, false, false, false);
+			}
+			finally
+			{
+				// Cleared on a refusal too, or the guard above would hand every later request a
+				// licence.
+				IsLicensing = false;
+			}
 			ProtectionHelper.giExIfIEla();
 			return result;
 		}
