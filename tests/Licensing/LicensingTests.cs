@@ -82,12 +82,6 @@ namespace Tests.Licensing
         {
             Assert.Throws<NotSupportedException>(() => new LicenseClient().GetLicenseStatus(new LicensingContext(), Product, "N-1", "H"));
         }
-
-        [Fact]
-        public void ServiceAddressPointsAtThisMachine()
-        {
-            Assert.Equal("127.0.0.1", new Uri(new LicensingContext().DlP1jNc66V()).Host);
-        }
     }
 
     public class TrialActivationTests

@@ -43,7 +43,7 @@ namespace Licensing
 						binaryReader.Close();
 						LicenseData = new LicenseTable2(1024);
 						int byteIdx = 0;
-						// bhw advances byteIdx, so the blobs must be read in exactly this order.
+						// ReadSizedBlock advances byteIdx, so the blobs must be read in exactly this order.
 						LicenseData.meFEr8NaF0 = new LicenseBlob(ReadSizedBlock(ref byteIdx, buffer));
 						LicenseData.EqCE6Om24e = new LicenseBlob(ReadSizedBlock(ref byteIdx, buffer));
 						// The last six blobs are optional and are read only while at least two

@@ -7,7 +7,7 @@ namespace StringResources
 	{
 		internal static string HBkdSiutLw(int id)
 		{
-			throw new NotSupportedException("The string table is not shipped (string " + id + ").");
+			throw new NotSupportedException("The hidden string table is not shipped (string " + id + ").");
 		}
 	}
 }

@@ -10,7 +10,7 @@ namespace Support
 	{
 		internal static string avc(int id)
 		{
-			throw new NotSupportedException("The string table is not shipped (string " + id + ").");
+			throw new NotSupportedException("The hidden string table is not shipped (string " + id + ").");
 		}
 
 		internal static byte[] ava(byte[] data)
