@@ -34,6 +34,8 @@ namespace Devart.Shell
             return settings[name]?.Value;
         }
 
+        public virtual System.Version Version => GetType().Assembly.GetName().Version;
+
         public virtual Image GetImage(ProductImage image) => null;
 
         public virtual Image GetImage(ProductImage image, double width, double height) => GetImage(image);

@@ -23,6 +23,7 @@ namespace Tests.Advertisement
 
         public IProductInfo ProductInfo => this;
         public IdeType IdeType => IdeType.Studio;
+        public Version Version => null;
 
         public string GetString(ProductInfoString id) =>
             id == ProductInfoString.AdConfigUri ? new Uri(FeedPath).AbsoluteUri : id == ProductInfoString.CompanyFolder ? "AdTests" : id == ProductInfoString.ProductFolder ? Folder : null;

@@ -15,6 +15,7 @@ namespace Tests.Studio
         public string Site;
         public string GetString(ProductInfoString id) => null;
         public string GetString(string name) => name == "ProductEditionSite" ? Site : null;
+        public Version Version => null;
     }
 
     class OpenConnection : IDataConnectionSupport
