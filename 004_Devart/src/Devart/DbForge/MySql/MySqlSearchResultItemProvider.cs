@@ -21,7 +21,7 @@ namespace Devart.DbForge.MySql
 		public bool IsBindableProperty(string name)
 		{
 			// The schema column is never bound in MySQL results, so it is left out.
-			return !name.Equals(CommonServicesSR.SqlSearchColumnSchema);
+			return !name.Equals("SqlSearchColumnSchema");
 		}
 
 		public string DatabasesCaptionText

@@ -2,15 +2,11 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Devart.Auxiliary;
-using Devart.DbForge.ApplicationOptions;
 using Devart.DbForge.Definitions;
 using Devart.DbForge.Interfaces;
 using Devart.DbForge.MySql;
 using Devart.Shell;
 using System.Reflection;
-using Devart.Common;
-using Devart.Shell.Interfaces;
 using Debugger = System.Diagnostics.Debugger;
 
 namespace Devart.DbForge.SqlSearch
