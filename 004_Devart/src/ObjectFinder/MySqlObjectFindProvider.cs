@@ -336,10 +336,10 @@ namespace ObjectFinder
 				typeName == "TINYBLOB")
 			{
 				// BLOB columns are cast to char so LIKE can compare them as text; without
-				// MatchCase the text is upper-cased after the cast (UPPER leaves binary values as they are).
-				string col = FindOptions.MatchCase ? "CAST({0} AS char)" : "UPPER(CAST({0} AS char))";
+				// MatchCase the value is upper-cased first.
+				string col = FindOptions.MatchCase ? "{0}" : "UPPER({0})";
 
-				return col + " LIKE '{1}'";
+				return "CAST(" + col + " AS char) LIKE '{1}'";
 			}
 			else
 				return base.GetSubCondition(columnType);
