@@ -22,6 +22,7 @@ namespace DevExpress.XtraEditors
             if (popupForm == null)
                 popupForm = CreatePopupForm();
             IsPopupOpen = true;
+            popupForm.Show();
             popupForm.Filter.Apply(Text);
         }
 

@@ -1,5 +1,7 @@
-// Stand-in for DevExpress's popup view info: row height from the font, border from the form's frame.
+// Stand-in for DevExpress's popup view info: row height from the font; the popup draws a one-line
+// frame (system border width) on each side.
 using System.Drawing;
+using System.Windows.Forms;
 
 namespace DevExpress.XtraEditors.Popup
 {
@@ -16,6 +18,6 @@ namespace DevExpress.XtraEditors.Popup
 
         public int RowHeight => form.Font.Height + 4;
 
-        public Size CalcBorderSize() => new Size(form.Width - form.ClientSize.Width, form.Height - form.ClientSize.Height);
+        public Size CalcBorderSize() => new Size(2 * SystemInformation.BorderSize.Width, 2 * SystemInformation.BorderSize.Height);
     }
 }
