@@ -25,6 +25,7 @@ namespace Devart.Shell
                         return null;
                     group = (OptionGroup)Activator.CreateInstance(type, true);
                     group.SetDefaults();
+                    Load(name, group);
                     groups[name] = group;
                 }
                 return group;

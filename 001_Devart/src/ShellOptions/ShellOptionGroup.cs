@@ -1,4 +1,4 @@
-using Devart.DbForge.Shell;
+using Devart.DbForge.Studio;
 using Devart.Shell;
 
 namespace ShellOptions
