@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.ServiceModel.Syndication;
 using System.Windows.Forms;
 using System.ComponentModel;
-using fur6tbk8MYqJJU9pCO;
+using Devart.Shell.Common;
 using yOcoXV19ojFS2ygSOs;
 
 namespace RssTicker
@@ -183,7 +183,7 @@ namespace RssTicker
 				
                 News.Clear();
 
-                String url = "http://www.vendor.example/rssnews.ashx";
+                String url = System.Configuration.ConfigurationManager.AppSettings["rssFeed"] ?? "http://www.vendor.example/rssnews.ashx";
 				XmlReader _reader = null;
                 try
                 {

@@ -1,5 +1,5 @@
 using Devart.Shell;
-using GnKFLFuvvwvMGK1Zw3;
+using CommandBase = Shell.Commands.AlwaysEnabledCommand;
 
 namespace dNN6PGeOPFQafSnDUW
 {

@@ -2,7 +2,7 @@ using System;
 using Devart.Shell;
 using Devart.Shell.Common.Utils;
 using System.Diagnostics;
-using GnKFLFuvvwvMGK1Zw3;
+using CommandBase = Shell.Commands.AlwaysEnabledCommand;
 
 namespace fjrABAShxJSxR3TUdb
 {
