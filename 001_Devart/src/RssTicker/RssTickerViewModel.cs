@@ -183,7 +183,7 @@ namespace RssTicker
 				
                 News.Clear();
 
-                String url = System.Configuration.ConfigurationManager.AppSettings["rssFeed"] ?? "http://www.vendor.example/rssnews.ashx";
+                String url = Devart.Shell.ServiceManager.Shell.ProductInfo.GetString("rssFeed") ?? "http://www.vendor.example/rssnews.ashx";
 				XmlReader _reader = null;
                 try
                 {
