@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
 using Devart.Shell;
 using dNN6PGeOPFQafSnDUW;
 using RssTicker;
@@ -29,6 +30,28 @@ namespace Tests.StartPage
                 Assert.Single(documents.Windows);
                 Assert.Equal("Design", documents.Windows[0].Document.View);
             }
+        }
+
+        /// <summary>
+        /// The start page opens as a tool window tab of the studio's main window, captioned from
+        /// its [ToolWindow] resource, and closes with the studio without fault.
+        /// </summary>
+        [Fact]
+        public void StartPageOpensAsToolWindowOfTheStudio()
+        {
+            string caption = null;
+            using (StudioApplication studio = Tests.Studio.StartTests.CreateStudio())
+            {
+                studio.Started += (s, e) =>
+                {
+                    var window = (Control)ServiceManager.Windows.ShowToolWindow(typeof(App.StartPage.StartPageWindow));
+                    caption = window.Parent.Text;
+                    studio.MainForm.Close();
+                };
+                studio.Start();
+            }
+
+            Assert.Equal("Start Page", caption);
         }
 
         /// <summary>

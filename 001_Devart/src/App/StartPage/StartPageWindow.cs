@@ -12,6 +12,11 @@ namespace App.StartPage
 	{
 		private readonly StudioStartPageModel startPageModel;
 
+		public StartPageWindow()
+		{
+			startPageModel = new StudioStartPageModel();
+		}
+
 		/// <summary>
 		/// The model is released only on explicit disposal; the finalizer path must not touch other
 		/// managed objects.
