@@ -1,4 +1,4 @@
-// Stand-in for Devart.Common.UnsafeNativeMethods/NativeMethods painting calls (user32). Where
+// Stand-in for Devart.Common.UnsafeNativeMethods/NativeMethods painting calls (user32) and GDI object release (gdi32). Where
 // user32 is absent (Mono) GetUpdateRect reports no update region, so WM_PAINT goes the normal way.
 using System;
 using System.Drawing;
@@ -26,6 +26,9 @@ namespace Devart.Common
             rect = Rectangle.FromLTRB(rc.Left, rc.Top, rc.Right, rc.Bottom);
             return 1;
         }
+
+        [DllImport("gdi32.dll")]
+        public static extern bool DeleteObject(IntPtr hObject);
 
         [DllImport("user32.dll")]
         public static extern IntPtr BeginPaint(IntPtr hWnd, ref NativeMethods.PAINTSTRUCT ps);
