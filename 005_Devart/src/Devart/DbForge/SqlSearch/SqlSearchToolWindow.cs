@@ -5,6 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Devart.DbForge.Interfaces;
 using Devart.Shell;
+using Devart.Shell.Controls;
 using SearchBinding = global::SqlSearch.Bindings.SearchBinding;
 using SearchHost = global::SqlSearch.Bindings.SearchHost;
 using SearchState = global::SqlSearch.Bindings.SearchState;
