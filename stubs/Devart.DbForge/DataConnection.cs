@@ -4,14 +4,22 @@ using Devart.Shell;
 
 namespace Devart.DbForge
 {
-    public partial interface IDataConnection
+    /// <summary>A connection of the connection service; valid when it has a support to open.</summary>
+    public class DataConnection : IDataConnection
     {
-        IDataConnectionSupport ConnectionSupport { get; }
+        public DataConnection(IDataConnectionSupport connectionSupport)
+        {
+            ConnectionSupport = connectionSupport;
+        }
+
+        public IDataConnectionSupport ConnectionSupport { get; }
+
+        public bool IsValid => ConnectionSupport != null;
     }
 
     public static partial class DataConnectionUtils
     {
-        public static IDataConnection GetCurrentConnection() => ServiceManager.Connections?.CurrentConnection as IDataConnection;
+        public static IDataConnection GetCurrentConnection() => ServiceManager.Connections?.CurrentConnection;
     }
 
     public class DbDiagramUIConsts

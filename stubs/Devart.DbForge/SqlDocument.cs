@@ -11,11 +11,6 @@ namespace Devart.DbForge
         string DatabaseName { get; set; }
     }
 
-    public partial interface IDataConnectionSupport
-    {
-        bool IsOpen { get; }
-    }
-
     public class SqlDocument : Document, ISqlDocument, ITextEditor
     {
         public IDataConnectionSupport ConnectionSupport { get; set; }

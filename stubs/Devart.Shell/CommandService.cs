@@ -63,6 +63,11 @@ namespace Devart.Shell
             AddCommand(name, group, category, text, toolTip, order);
         }
 
+        public void Add(string name, string group, string category, string text, string toolTip, int imageIndex)
+        {
+            AddCommand(name, group, category, text, toolTip, imageIndex);
+        }
+
         public ICommand FindCommand(string name, string group)
         {
             return commands.TryGetValue(Key(name, group), out Command command) ? command : null;
@@ -129,6 +134,7 @@ namespace Devart.Shell.Integration.Interfaces
 {
     public interface ICommandsIntegration
     {
+        void Add(string name, string group, string category, string text, string toolTip, int imageIndex);
     }
 }
 

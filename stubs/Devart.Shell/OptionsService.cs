@@ -1,5 +1,6 @@
 // Stand-in for the shell framework's options service: a group is created from the first loaded
-// class marked [OptionGroup(Name = name)], set to its defaults and kept.
+// class marked [OptionGroup(Name = name)] (else by an attached module that creates groups), set
+// to its defaults and kept.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,15 +22,22 @@ namespace Devart.Shell
                         .SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException ex) { return ex.Types.Where(t => t != null).ToArray(); } })
                         .FirstOrDefault(t => typeof(OptionGroup).IsAssignableFrom(t) && !t.IsAbstract
                             && ((OptionGroupAttribute)Attribute.GetCustomAttribute(t, typeof(OptionGroupAttribute)))?.Name == name);
-                    if (type == null)
+                    group = type == null ? CreateByModules(name) : (OptionGroup)Activator.CreateInstance(type, true);
+                    if (group == null)
                         return null;
-                    group = (OptionGroup)Activator.CreateInstance(type, true);
                     group.SetDefaults();
                     Load(name, group);
                     groups[name] = group;
                 }
                 return group;
             }
+        }
+
+        /// <summary>A group no class names is made by the first attached module that knows its id.</summary>
+        static OptionGroup CreateByModules(string name)
+        {
+            return (ServiceManager.Modules as ModulesService)?.Attached.OfType<IOptionGroupFactory>()
+                .Select(m => m.CreateOptionGroup(name) as OptionGroup).FirstOrDefault(g => g != null);
         }
     }
 }

@@ -21,6 +21,7 @@ namespace Tests.Studio
     class OpenConnection : IDataConnectionSupport
     {
         public bool IsOpen => true;
+        public void Open() { }
     }
 
     public class CommandTests

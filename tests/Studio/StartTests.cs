@@ -49,7 +49,7 @@ namespace Tests.Studio
                 studio.Start();
             }
 
-            Assert.Equal(new[] { "Standard.NewSql", "Standard.NewQuery" }, fileNew);
+            Assert.Equal(new[] { "Standard.NewSql", "Standard.NewQuery", "PopupNewObject" }, fileNew);
             Assert.Equal(new[] { "", "Standard.NewSql", "Standard.NewQuery" }, toolbar);
             Assert.True(projectRegistered);
             Assert.NotNull(layout);

@@ -7,7 +7,7 @@ using MySqlConnector;
 
 namespace Devart.DbForge.MySql
 {
-    public partial class MySqlConnectionSupport : IConnectionSupport, IDisposable
+    public partial class MySqlConnectionSupport : IConnectionSupport, IDataConnectionSupport, IDisposable
     {
         static readonly string[] systemDatabases = { "information_schema", "mysql", "performance_schema", "sys" };
         readonly MySqlConnection connection;
@@ -26,6 +26,8 @@ namespace Devart.DbForge.MySql
                 return serverInformation ?? (serverInformation = new MySqlServerInformation(connection.ServerVersion));
             }
         }
+
+        public bool IsOpen => connection.State == ConnectionState.Open;
 
         public void Open()
         {

@@ -123,6 +123,7 @@ namespace Devart.Shell.Studio
             bars.AddCommandBar(CommandBarType.MenuBar, "CRMainMenu", null, null, 0);
             bars.AddCommandBar(CommandBarType.MenuBar, "CRFileMenu", "&File", "CRMainMenu", 100);
             bars.AddCommandBar(CommandBarType.MenuBar, "CRFileNew", "&New", "CRFileMenu", 100);
+            bars.AddCommandBar(CommandBarType.MenuBar, "PopupNewObject", "Database &Object", "CRFileNew", 1500);
             bars.AddCommandBar(CommandBarType.MenuBar, "CRViewMenu", "&View", "CRMainMenu", 300);
             bars.AddCommandBar(CommandBarType.MenuBar, "CRViewOtherWindowsMenu", "Other Windows", "CRViewMenu", 2000);
             bars.AddCommandBar(CommandBarType.MenuBar, "TasksMenu", "&Tasks", "CRMainMenu", 600);

@@ -7,6 +7,7 @@ namespace Devart.DbForge.MySql.App
 	using Devart.DbForge;
 	using Devart.DbForge.App;
 	using Devart.DbForge.Utils;
+	using Devart.Shell;
 
 	/// <summary>
 	/// Defines MySQL option group.

@@ -3,6 +3,7 @@ namespace Devart.DbForge.MySql.App
 	using Devart.DbForge;
 	using Devart.DbForge.App;
 	using Devart.DbForge.MySql.App;
+	using Devart.Shell;
 
 	public class MySqlAppShell : AppShell
 	{
