@@ -28,7 +28,9 @@ namespace Devart.Shell
 
         public virtual string GetString(ProductInfoString id) => GetString(id.ToString());
 
-        public virtual string GetString(string name)
+        public virtual string GetString(string name) => texts.TryGetValue(name, out string text) ? text : ReadSetting(name);
+
+        string ReadSetting(string name)
         {
             var settings = ConfigurationManager.OpenExeConfiguration(GetType().Assembly.Location).AppSettings.Settings;
             return settings[name]?.Value;
