@@ -5,6 +5,10 @@ namespace Devart.Shell
     public enum SkinColors
     {
         None = 0,
+        ColorEmphasisDonor = 1,
+        ColorEmphasisReceiver = 2,
+        ColorLink = 4,
+        ColorBlueHeading = 8,
         All = -1,
     }
 

@@ -16,7 +16,7 @@ namespace Devart.Shell
     {
         readonly Dictionary<string, string> texts = new Dictionary<string, string>();
 
-        void Set(string name, string value) => texts[name] = value;
+        protected void Set(string name, string value) => texts[name] = value;
 
         public BuildType BuildType => (BuildType)Enum.Parse(typeof(BuildType), ReadSetting("BuildType") ?? "Release");
 

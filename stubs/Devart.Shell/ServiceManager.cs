@@ -86,7 +86,7 @@ namespace Devart.Shell
     public partial interface IWindowsService { }
     public partial interface IDocumentsService { }
     public partial interface IModulesService { }
-    public partial interface IVisualStyleService { }
+    public partial interface IVisualStyleService { System.Drawing.Color GetColor(SkinColors color); }
     public partial interface IConnectionsService { }
     public partial interface IProjectsService { }
     public partial interface IOptionsService { }

@@ -1,3 +1,4 @@
+using System.Drawing;
 using Devart.Shell;
 using Xunit;
 
@@ -20,6 +21,25 @@ namespace Tests.Studio
             Assert.Equal("www.studio-vendor.example/dbforge/mysql/studio/ordering.html", links.GetString(ProductInfoString.BuyNowUri));
             Assert.Equal("http://studio-vendor.example/dbforge/mysql/studio/docs/", links.GetString("ProductDocumentation"));
             Assert.Equal("Devart.StudioMySqlExpress", links.GetString("ProductAssemblyVersionPostfix"));
+        }
+
+        /// <summary>
+        /// The about image is a 96 dpi copy of the background with the icon drawn on it, made
+        /// once: later calls give the same image.
+        /// </summary>
+        [Fact]
+        public void OverlayImageIsMadeOnceFromTheBackground()
+        {
+            var background = new Bitmap(480, 320);
+            background.SetResolution(120f, 120f);
+            string icon = "<Canvas xmlns=\"http://schemas.microsoft.com/winfx/2006/xaml/presentation\" Width=\"48\" Height=\"48\"/>";
+
+            Image image = ProductImages.ProductImageHelper.CreateOverlayImage(background, icon);
+
+            Assert.NotSame(background, image);
+            Assert.Equal(new Size(480, 320), image.Size);
+            Assert.Equal(96f, image.HorizontalResolution);
+            Assert.Same(image, ProductImages.ProductImageHelper.CreateOverlayImage(new Bitmap(10, 10), icon));
         }
     }
 }
