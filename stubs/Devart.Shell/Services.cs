@@ -38,6 +38,9 @@ namespace Devart.Shell
 
         public IEnumerable<object> Attached => modules.Values.ToList();
 
+        /// <summary>The types of the assemblies of the attached modules (the shell's own among them).</summary>
+        public IEnumerable<Type> AttachedTypes => Attached.Select(m => m.GetType().Assembly).Distinct().SelectMany(LoadableTypes);
+
         public bool IsModuleRegistered(Guid id) => modules.ContainsKey(id);
 
         public void Register(Guid id, object module) => modules[id] = module;
@@ -100,7 +103,7 @@ namespace Devart.Shell
         public static IEnumerable<Assembly> AssembliesBeside(Assembly main)
         {
             var result = new List<Assembly> { main };
-            foreach (var file in Directory.GetFiles(Path.GetDirectoryName(main.Location), "*.dll"))
+            foreach (var file in Directory.GetFiles(Path.GetDirectoryName(new Uri(main.CodeBase).LocalPath), "*.dll"))
             {
                 try
                 {

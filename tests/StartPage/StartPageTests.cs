@@ -1,9 +1,11 @@
 using System;
 using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Devart.Shell;
+using Devart.Shell.Studio;
 using dNN6PGeOPFQafSnDUW;
 using RssTicker;
 using StudioShell;
@@ -33,25 +35,48 @@ namespace Tests.StartPage
         }
 
         /// <summary>
-        /// The start page opens as a tool window tab of the studio's main window, captioned from
-        /// its [ToolWindow] resource, and closes with the studio without fault.
+        /// At first idle the studio opens the start page as a tool window tab, captioned from its
+        /// [ToolWindow] resource, when the StartupAction option says so; otherwise only the View
+        /// menu's Start Page command opens it.
         /// </summary>
         [Fact]
-        public void StartPageOpensAsToolWindowOfTheStudio()
+        public void StartPageOpensAtFirstIdleByOptionOrByCommand()
         {
-            string caption = null;
+            string folder = Path.Combine(Path.GetTempPath(), "opts-" + Guid.NewGuid().ToString("N")), oldFolder = OptionsService.UserFolder;
+            OptionsService.UserFolder = folder;
+            try
+            {
+                Assert.Equal(new[] { "Start Page", "Start Page" }, StartPageCaptions());
+                var options = new OptionsService();
+                options.StartEditGroup("Shell").SetValue("StartupAction", StudioSettings.StartupAction.None);
+                options.FinishEditGroup("Shell", true);
+                Assert.Equal(new[] { null, "Start Page" }, StartPageCaptions());
+            }
+            finally
+            {
+                OptionsService.UserFolder = oldFolder;
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>The start page tab's caption after first idle and after the menu's command.</summary>
+        static string[] StartPageCaptions()
+        {
+            var captions = new string[2];
             using (StudioApplication studio = Tests.Studio.StartTests.CreateStudio())
             {
                 studio.Started += (s, e) =>
                 {
-                    var window = (Control)ServiceManager.Windows.ShowToolWindow(typeof(App.StartPage.StartPageWindow));
-                    caption = window.Parent.Text;
+                    var tabs = studio.MainForm.Controls.OfType<TabControl>().Single();
+                    captions[0] = tabs.TabPages["22FAD0BA-CC6D-49EE-9C0C-0A12BA977E93"]?.Text;
+                    var view = (ToolStripMenuItem)studio.MainForm.MainMenuStrip.Items["CRViewMenu"];
+                    ((ToolStripMenuItem)view.DropDownItems["CRViewOtherWindowsMenu"]).DropDownItems["Standard.ShowStartPage"].PerformClick();
+                    captions[1] = tabs.TabPages["22FAD0BA-CC6D-49EE-9C0C-0A12BA977E93"]?.Text;
                     studio.MainForm.Close();
                 };
                 studio.Start();
             }
-
-            Assert.Equal("Start Page", caption);
+            return captions;
         }
 
         /// <summary>

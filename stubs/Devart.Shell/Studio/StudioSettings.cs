@@ -6,6 +6,7 @@ namespace Devart.Shell.Studio
         public enum StartupAction
         {
             ShowStartPage,
+            None,
         }
     }
 }

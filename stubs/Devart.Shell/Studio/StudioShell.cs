@@ -1,6 +1,8 @@
 // Stand-in for the shell framework's studio host: the start parameters and the shell that runs
 // the module life cycle (features, base services, modules, commands, handlers, first idle) and
-// shows the main window with the menus and toolbars built from the registered bars.
+// shows the main window with the menus and toolbars built from the registered bars; the
+// [ToolWindow] controls of the attached modules' assemblies, gated by feature, each get a command
+// that opens them, and the start page opens at first idle when the StartupAction option says so.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -34,7 +36,10 @@ namespace Devart.Shell.Studio
 
     public abstract class StudioShell : IShell, IDisposable
     {
+        /// <summary>The tool window id of the start page that the shell shows.</summary>
+        const string StartPageId = "22FAD0BA-CC6D-49EE-9C0C-0A12BA977E93";
         bool firstIdleDone;
+        Dictionary<string, Type> toolWindows;
 
         protected StudioShell(StudioInitParameters parameters)
         {
@@ -53,6 +58,9 @@ namespace Devart.Shell.Studio
         public System.Xml.Linq.XDocument DefaultLayout { get; private set; }
 
         protected HandlerRegistrator CommandTarget => (HandlerRegistrator)ServiceManager.Commands;
+
+        /// <summary>The container the [IocRegistration] classes of the attached modules register into.</summary>
+        protected virtual IIocContainer RegistrationContainer => ServiceManager.Container;
 
         /// <summary>Raised on the UI thread once the first idle work is done.</summary>
         public event EventHandler Started;
@@ -84,6 +92,10 @@ namespace Devart.Shell.Studio
             var modules = (ModulesService)ServiceManager.Modules;
             modules.Register(GetType().GetCustomAttribute<ModuleAttribute>()?.Id ?? Guid.Empty, this);
             modules.LoadModules(ModulesService.AssembliesBeside(GetType().Assembly), features);
+            foreach (var type in modules.AttachedTypes.Where(t => t.IsDefined(typeof(IocRegistrationAttribute), false)))
+                ((IIocModuleRegistration)Activator.CreateInstance(type, true)).Register(new IocContainerBuilder(RegistrationContainer));
+            toolWindows = modules.AttachedTypes.Select(t => new { type = t, info = t.GetCustomAttribute<ToolWindowAttribute>(false) })
+                .Where(w => w.info != null && (w.info.Feature == null || features.IsAvailable(w.info.Feature))).ToDictionary(w => w.info.Id, w => w.type);
             RegisterCommands((ICommandsIntegration)ServiceManager.Commands);
             modules.InitializeCommands();
             RegisterCommandHandlers();
@@ -127,14 +139,27 @@ namespace Devart.Shell.Studio
             bars.AddCommandBar(CommandBarType.MenuBar, "CRViewOtherWindowsMenu", "Other Windows", "CRViewMenu", 2000);
             bars.AddCommandBar(CommandBarType.MenuBar, "TasksMenu", "&Tasks", "CRMainMenu", 600);
             bars.AddCommandBar(CommandBarType.MenuBar, "CRHelpMenu", "&Help", "CRMainMenu", 900);
+            foreach (var window in toolWindows)
+                ServiceManager.Commands.AddCommand(window.Key, "ToolWindows", "View", window.Value.GetCustomAttribute<ToolWindowAttribute>().Caption, null, 0);
+            if (toolWindows.ContainsKey(StartPageId))
+                ServiceManager.Commands.AddCommand("ShowStartPage", "Standard", "View", ServiceManager.Commands.FindCommand(StartPageId, "ToolWindows").Text, null, 0);
         }
 
         protected virtual void RegisterCommandHandlers()
         {
+            foreach (var window in toolWindows)
+            {
+                Core.Interfaces.Services.Command.CommandHandler show = (ICommand c, ref CommandStatus s, object a) => ServiceManager.Windows.ShowToolWindow(window.Value);
+                CommandTarget.RegisterCommandHandlers(window.Key, "ToolWindows", show, null);
+                if (window.Key == StartPageId)
+                    CommandTarget.RegisterCommandHandlers("ShowStartPage", "Standard", show, null);
+            }
         }
 
         protected virtual void OnFirstIdle()
         {
+            if (Equals(ServiceManager.Options.GetValue("Shell", "StartupAction"), StudioSettings.StartupAction.ShowStartPage))
+                ServiceManager.Commands.InvokeCommand("ShowStartPage", "Standard", null);
         }
 
         protected virtual void OnAfterFirstIdle()
