@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using App.MenuRegistration;
 using Devart.DbForge;
+using Devart.DbForge.SqlSearch;
 using Devart.Shell;
 using Features;
 using StudioShell;
@@ -13,7 +14,7 @@ namespace Tests.Studio
     class EditionInfo : IProductInfo
     {
         public string Site;
-        public string GetString(ProductInfoString id) => null;
+        public string GetString(ProductInfoString id) => new TrialProduct.StudioProductInfo().GetString(id);
         public string GetString(string name) => name == "ProductEditionSite" ? Site : null;
         public Version Version => null;
     }
@@ -82,6 +83,29 @@ namespace Tests.Studio
                 MessageDialog.Interactive = false;
                 Invoke("UnsupportedFeature", "Standard");
                 Assert.Equal(ErrorsRes.FeatureNotSupported, MessageDialog.LastMessage);
+            }
+        }
+
+        /// <summary>
+        /// The shell gives each [ToolWindow] of the loaded modules whose feature the edition has a
+        /// command: the search window opens on the MySQL find provider; Express has no Search.
+        /// </summary>
+        [Fact]
+        public void SearchWindowOpensByCommandWhenTheEditionHasSearch()
+        {
+            const string search = "B40D5583-8019-491C-B9F3-C558019EA512";
+            using (StudioApplication studio = StartTests.CreateStudio())
+            {
+                studio.Load();
+                Assert.Equal(CommandStatus.Enabled, Invoke(search, "ToolWindows"));
+                var window = (SqlSearchToolWindow)studio.MainForm.Controls.OfType<System.Windows.Forms.TabControl>().Single().SelectedTab.Controls[0];
+                Assert.Equal("Search", window.Parent.Text);
+                Assert.IsType<ObjectFinder.MySqlObjectFindProvider>(window.Provider);
+            }
+            using (var studio = new StudioApplication(new Devart.Shell.Studio.StudioInitParameters(new EditionInfo { Site = "Exp" })))
+            {
+                studio.Load();
+                Assert.Null(ServiceManager.Commands.FindCommand(search, "ToolWindows"));
             }
         }
 

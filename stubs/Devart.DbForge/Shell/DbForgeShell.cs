@@ -1,5 +1,6 @@
 // Stand-in for the shared database layer's shell: the studio host with SQL documents and the
-// trial activation commands of the product.
+// trial activation commands of the product; the MySQL provider's container holds its name converter
+// and the services the modules register.
 using Devart.DbForge.Core.Trial;
 using Devart.Shell;
 using Devart.Shell.Studio;
@@ -20,7 +21,10 @@ namespace Devart.DbForge.Shell
             base.InitializeBaseServices();
             ((DocumentsService)ServiceManager.Documents).Factory = (moniker, view) => new SqlDocument { Moniker = moniker, View = view };
             ActivationCommands = CreateActivationCommands();
+            RegistrationContainer.RegisterInstance(typeof(ISchemaObjectNameConverter), new MySql.MySqlSchemaObjectNameConverter());
         }
+
+        protected override IIocContainer RegistrationContainer => ServiceManager.GetContainer(Constants.MySqlProviderId);
 
         protected virtual IActivationCommands CreateActivationCommands()
         {
