@@ -54,6 +54,37 @@ namespace Tests.Provider
                 Assert.Equal("New Database", documents.ActiveDocument.Moniker);
             }
         }
+
+        /// <summary>
+        /// The running studio's New Object menu shows the commands' state when it opens: without a
+        /// current connection the object commands are disabled; UDF is never shown.
+        /// </summary>
+        [Fact]
+        public void NewObjectMenuShowsTheCommandState()
+        {
+            var table = new bool[2];
+            bool udf = true;
+            using (StudioApplication studio = StartTests.CreateStudio())
+            {
+                studio.Started += (s, e) =>
+                {
+                    var file = (ToolStripMenuItem)studio.MainForm.MainMenuStrip.Items["CRFileMenu"];
+                    var popup = (ToolStripMenuItem)((ToolStripMenuItem)file.DropDownItems["CRFileNew"]).DropDownItems["PopupNewObject"];
+                    popup.ShowDropDown();
+                    table[0] = popup.DropDownItems["Database.CreateNewTable"].Enabled;
+                    udf = popup.DropDownItems["Database.CreateNewUdf"].Available;
+                    popup.HideDropDown();
+                    ServiceManager.Connections.CurrentConnection = new DataConnection(new OpenConnection());
+                    popup.ShowDropDown();
+                    table[1] = popup.DropDownItems["Database.CreateNewTable"].Enabled;
+                    studio.MainForm.Close();
+                };
+                studio.Start();
+            }
+
+            Assert.Equal(new[] { false, true }, table);
+            Assert.False(udf);
+        }
     }
 
     public class ProductTourTests

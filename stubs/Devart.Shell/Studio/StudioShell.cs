@@ -1,8 +1,9 @@
 // Stand-in for the shell framework's studio host: the start parameters and the shell that runs
 // the module life cycle (features, base services, modules, commands, handlers, first idle) and
-// shows the main window with the menus and toolbars built from the registered bars; the
-// [ToolWindow] controls of the attached modules' assemblies, gated by feature, each get a command
-// that opens them, and the start page opens at first idle when the StartupAction option says so.
+// shows the main window with the menus and toolbars built from the registered bars (a menu gives
+// its items their commands' state as it opens); the [ToolWindow] controls of the attached modules'
+// assemblies, gated by feature, each get a command that opens them, and the start page opens at
+// first idle when the StartupAction option says so.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -221,6 +222,7 @@ namespace Devart.Shell.Studio
                     continue;
                 var item = new ToolStripMenuItem(bar.DisplayName) { Name = bar.Name };
                 item.DropDownItems.AddRange(children);
+                item.DropDownOpening += (s, e) => UpdateItems(item.DropDownItems);
                 entries.Add(Tuple.Create(bar.Order, (ToolStripItem)item));
             }
             foreach (var control in bars.ControlsOf(barName))
@@ -243,6 +245,18 @@ namespace Devart.Shell.Studio
                 entries.Add(Tuple.Create(control.Order, item));
             }
             return entries.OrderBy(e => e.Item1).Select(e => e.Item2).ToArray();
+        }
+
+        /// <summary>Before a menu opens, its commands' update handlers give each item its state.</summary>
+        static void UpdateItems(ToolStripItemCollection items)
+        {
+            foreach (ToolStripItem item in items)
+                if (item.Tag is ICommand command)
+                {
+                    ((ICommandTarget)ServiceManager.Commands).UpdateCommand(command, null);
+                    item.Enabled = command.Enabled;
+                    item.Available = command.Visible;
+                }
         }
     }
 }
