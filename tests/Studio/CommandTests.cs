@@ -138,5 +138,20 @@ namespace Tests.Studio
             MenuRegistrar.RegisterIntegrationCommands(null);
             Assert.DoesNotContain(Controls("TasksMenu"), c => c.CommandName == null);
         }
+
+        /// <summary>
+        /// The running studio holds none of the Tasks menu's commands (their modules are not in the
+        /// program), so its separator stands alone and the main menu shows no Tasks menu.
+        /// </summary>
+        [Fact]
+        public void TasksMenuWithOnlyItsSeparatorIsLeftOut()
+        {
+            using (StudioApplication studio = StartTests.CreateStudio())
+            {
+                studio.Load();
+                Assert.Contains(Controls("TasksMenu"), c => c.CommandName == null);
+                Assert.Null(studio.MainForm.MainMenuStrip.Items["TasksMenu"]);
+            }
+        }
     }
 }

@@ -210,7 +210,8 @@ namespace Devart.Shell.Studio
 
         /// <summary>
         /// The items of one bar: its sub-menus and the controls whose command is registered, in
-        /// order, with a separator before a control that begins a group. Empty menus are left out.
+        /// order, with a separator before a control that begins a group (in a menu only between items).
+        /// Empty menus are left out.
         /// </summary>
         ToolStripItem[] CreateItems(CommandBarService bars, string barName, bool menu)
         {
@@ -244,7 +245,12 @@ namespace Devart.Shell.Studio
                 item.Click += (s, e) => ((ICommandTarget)ServiceManager.Commands).InvokeCommand(command, null);
                 entries.Add(Tuple.Create(control.Order, item));
             }
-            return entries.OrderBy(e => e.Item1).Select(e => e.Item2).ToArray();
+            var items = entries.OrderBy(e => e.Item1).Select(e => e.Item2).ToList();
+            // In a menu a separator stands only between two items.
+            if (menu)
+                items = items.Where((item, i) => !(item is ToolStripSeparator)
+                    || i > 0 && !(items[i - 1] is ToolStripSeparator) && items.Skip(i + 1).Any(n => !(n is ToolStripSeparator))).ToList();
+            return items.ToArray();
         }
 
         /// <summary>Before a menu opens, its commands' update handlers give each item its state.</summary>
