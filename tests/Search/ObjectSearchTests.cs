@@ -68,11 +68,36 @@ namespace Tests.Search
 
                 // The schema column is not bound for MySQL; the databases column has its own caption.
                 Assert.DoesNotContain(SearchColumnNames.Schema, window.ShownColumns);
-                Assert.Equal("Databases", window.ResultsList.Columns[0].Text);
+                Assert.Equal(new[] { "Databases", "Owner", "Name", "Object Type", "Found In", "Matches" },
+                    window.ResultsList.Columns.Cast<System.Windows.Forms.ColumnHeader>().Select(c => c.Text));
                 Assert.Equal(1, ((AnalyticsService)ServiceManager.Analytics).Features["SqlSearch.DataAndDefinition"] > 0 ? 1 : 0);
 
                 window.ApplyFilterText("find_");
                 Assert.Single(window.ResultsList.Items);
+            }
+        }
+
+        /// <summary>
+        /// The studio's search window, opened by its command, searches on the studio's current
+        /// connection and tracks the search with the studio's analytics.
+        /// </summary>
+        [Fact]
+        public void StudioSearchWindow_SearchesOnTheCurrentConnection()
+        {
+            ServiceManager.RemoveService<IAnalyticsService>();
+            using (var studio = Tests.Studio.StartTests.CreateStudio())
+            using (var support = new MySqlConnectionSupport(MariaDbFixture.ConnectionString))
+            using (var finished = new ManualResetEventSlim())
+            {
+                studio.Load();
+                ServiceManager.Connections.CurrentConnection = new DataConnection(support);
+                ServiceManager.Commands.InvokeCommand("B40D5583-8019-491C-B9F3-C558019EA512", "ToolWindows", null);
+                var window = (SqlSearchToolWindow)studio.MainForm.Controls.OfType<System.Windows.Forms.TabControl>().Single().SelectedTab.Controls[0];
+                window.SearchFinished += delegate { finished.Set(); };
+                window.ExecuteSearch("customer_count");
+
+                Assert.True(finished.Wait(30000));
+                Assert.Contains(window.ResultsList.Items.Cast<System.Windows.Forms.ListViewItem>(), i => ((SearchResult)i.Tag).Name == "customer_count");
             }
         }
 

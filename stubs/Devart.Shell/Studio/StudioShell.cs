@@ -87,6 +87,7 @@ namespace Devart.Shell.Studio
             ServiceManager.AddService<IUIContextsService>(new UIContextsService());
             ServiceManager.AddService<IIocContainer>(new IocContainer());
             ServiceManager.AddService<IConnectionsService>(new ConnectionsService());
+            ServiceManager.AddService<IAnalyticsService>(new AnalyticsService());
             InitializeFeatures(features);
             InitializeBaseServices();
             var modules = (ModulesService)ServiceManager.Modules;

@@ -45,7 +45,8 @@ namespace Devart.DbForge.SqlSearch
         if (!ItemProvider.IsBindableProperty(column))
           continue;
         shownColumns.Add(column);
-        list.Columns.Add(ItemProvider.GetPropertyDisplayName(column));
+        string caption = ItemProvider.GetPropertyDisplayName(column);
+        list.Columns.Add(caption != column ? caption : new ResourceDisplayNameAttribute(typeof(CommonServicesSR), column).DisplayName);
       }
       host.Dock = DockStyle.Top;
       Controls.Add(list);
@@ -92,6 +93,8 @@ namespace Devart.DbForge.SqlSearch
 
     private void OnStartSearch(object sender, EventArgs e)
     {
+      if (Connection == null)
+        Connection = DataConnectionUtils.GetCurrentConnection()?.ConnectionSupport as IConnectionSupport;
       if (Databases.Count == 0)
         Databases.AddRange(Provider.GetAvailableDatabases());
       if (ObjectTypes.Count == 0)
