@@ -19,7 +19,7 @@ namespace Devart.Shell
                 if (!groups.TryGetValue(name, out OptionGroup group))
                 {
                     var type = AppDomain.CurrentDomain.GetAssemblies()
-                        .SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException ex) { return ex.Types.Where(t => t != null).ToArray(); } })
+                        .SelectMany(ModulesService.LoadableTypes)
                         .FirstOrDefault(t => typeof(OptionGroup).IsAssignableFrom(t) && !t.IsAbstract
                             && ((OptionGroupAttribute)Attribute.GetCustomAttribute(t, typeof(OptionGroupAttribute)))?.Name == name);
                     group = type == null ? CreateByModules(name) : (OptionGroup)Activator.CreateInstance(type, true);

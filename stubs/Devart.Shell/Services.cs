@@ -88,7 +88,7 @@ namespace Devart.Shell
             modules.Clear();
         }
 
-        static IEnumerable<Type> LoadableTypes(Assembly assembly)
+        internal static IEnumerable<Type> LoadableTypes(Assembly assembly)
         {
             try
             {

@@ -94,9 +94,10 @@ namespace Devart.Shell.Studio
             var modules = (ModulesService)ServiceManager.Modules;
             modules.Register(GetType().GetCustomAttribute<ModuleAttribute>()?.Id ?? Guid.Empty, this);
             modules.LoadModules(ModulesService.AssembliesBeside(GetType().Assembly), features);
-            foreach (var type in modules.AttachedTypes.Where(t => t.IsDefined(typeof(IocRegistrationAttribute), false)))
+            var attachedTypes = modules.AttachedTypes.ToList();
+            foreach (var type in attachedTypes.Where(t => t.IsDefined(typeof(IocRegistrationAttribute), false)))
                 ((IIocModuleRegistration)Activator.CreateInstance(type, true)).Register(new IocContainerBuilder(RegistrationContainer));
-            toolWindows = modules.AttachedTypes.Select(t => new { type = t, info = t.GetCustomAttribute<ToolWindowAttribute>(false) })
+            toolWindows = attachedTypes.Select(t => new { type = t, info = t.GetCustomAttribute<ToolWindowAttribute>(false) })
                 .Where(w => w.info != null && (w.info.Feature == null || features.IsAvailable(w.info.Feature))).ToDictionary(w => w.info.Id, w => w.type);
             RegisterCommands((ICommandsIntegration)ServiceManager.Commands);
             modules.InitializeCommands();
