@@ -62,15 +62,14 @@ namespace Tests.CodeAnalysis
         }
 
         [Fact]
-        public void CancelInTheProgressDialogSkipsTheAnalysisAndStillReports()
+        public void CancelInTheProgressDialogShowsNoResults()
         {
             var editor = Shell.Setup("SELECT * FROM t");
             editor.ProgressResult = f => System.Windows.Forms.DialogResult.Cancel;
 
             new MySqlCodeAnalysisModule().InvokeCommand(new FakeCommand(), null);
 
-            Assert.True(editor.ResultsShown.WaitOne(10000));
-            Assert.Equal(new object[] { "No issues found." }, editor.Shown);
+            Assert.False(editor.ResultsShown.WaitOne(1000));
         }
 
         [Fact]

@@ -46,11 +46,14 @@ namespace Devart.DbForge.CodeAnalysis
 				return;
 			var editor = document.TextEditor;
 			var context = new CodeAnalysisContext();
+			var progressTarget = new DialogProgressTarget(editor);
+			// A run cancelled from the progress dialog shows no results.
 			context.Analyzed += delegate
 			{
-				ServiceManager.SyncInvoke.BeginInvoke(new Action(() => ShowFindings(editor, context.Findings)), null);
+				if (!progressTarget.CancellationToken.IsCancellationRequested)
+					ServiceManager.SyncInvoke.BeginInvoke(new Action(() => ShowFindings(editor, context.Findings)), null);
 			};
-			new CodeAnalysisOperation(Container, new SqlTokenSource(editor.Text), context, new DialogProgressTarget(editor)).Start();
+			new CodeAnalysisOperation(Container, new SqlTokenSource(editor.Text), context, progressTarget).Start();
 		}
 
 		private static void ShowFindings(ITextEditor editor, IList<CodeAnalysisFinding> findings)
