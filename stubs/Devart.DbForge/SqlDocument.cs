@@ -23,9 +23,12 @@ namespace Devart.DbForge
 
     public static partial class DocumentUtils
     {
+        static int sqlNumber;
+
+        /// <summary>The name of a new document: the given one, else SQL1, SQL2, ...</summary>
         public static string GenerateSqlMoniker(string name, string view)
         {
-            return (string.IsNullOrEmpty(name) ? "SQL" : name) + (view == "Design" ? ".qb" : ".sql");
+            return (string.IsNullOrEmpty(name) ? "SQL" + System.Threading.Interlocked.Increment(ref sqlNumber) : name) + (view == "Design" ? ".qb" : ".sql");
         }
     }
 

@@ -47,6 +47,8 @@ namespace Devart.Shell
 
         public string ShortcutContext => null;
 
+        public IEnumerable<ICommand> Commands => commands.Values;
+
         public void RegisterCommandGroup(string group, Guid id)
         {
         }

@@ -5,7 +5,7 @@ namespace Devart.Shell
 {
     public partial interface ITextEditor
     {
-        string Text { get; }
+        string Text { get; set; }
         DialogResult ShowWinFormsDialog(Form form);
     }
 }

@@ -89,7 +89,8 @@ namespace Tests.Studio
 
         /// <summary>
         /// The shell gives each [ToolWindow] of the loaded modules whose feature the edition has a
-        /// command: the search window opens on the MySQL find provider; Express has no Search.
+        /// command, listed under View > Other Windows: the search window opens on the MySQL find
+        /// provider; Express has no Search.
         /// </summary>
         [Fact]
         public void SearchWindowOpensByCommandWhenTheEditionHasSearch()
@@ -98,7 +99,8 @@ namespace Tests.Studio
             using (StudioApplication studio = StartTests.CreateStudio())
             {
                 studio.Load();
-                Assert.Equal(CommandStatus.Enabled, Invoke(search, "ToolWindows"));
+                var view = (System.Windows.Forms.ToolStripMenuItem)studio.MainForm.MainMenuStrip.Items["CRViewMenu"];
+                ((System.Windows.Forms.ToolStripMenuItem)view.DropDownItems["CRViewOtherWindowsMenu"]).DropDownItems["ToolWindows." + search].PerformClick();
                 var window = (SqlSearchToolWindow)studio.MainForm.Controls.OfType<System.Windows.Forms.TabControl>().Single().SelectedTab.Controls[0];
                 Assert.Equal("Search", window.Parent.Text);
                 Assert.IsType<ObjectFinder.MySqlObjectFindProvider>(window.Provider);
@@ -107,6 +109,7 @@ namespace Tests.Studio
             {
                 studio.Load();
                 Assert.Null(ServiceManager.Commands.FindCommand(search, "ToolWindows"));
+                Assert.DoesNotContain(((CommandBarService)ServiceManager.CommandBars).Controls, c => c.Group == "ToolWindows");
             }
         }
 

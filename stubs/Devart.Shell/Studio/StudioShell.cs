@@ -2,8 +2,10 @@
 // the module life cycle (features, base services, modules, commands, handlers, first idle) and
 // shows the main window with the menus and toolbars built from the registered bars (a menu gives
 // its items their commands' state as it opens); the [ToolWindow] controls of the attached modules'
-// assemblies, gated by feature, each get a command that opens them, and the start page opens at
-// first idle when the StartupAction option says so.
+// assemblies, gated by feature, each get a command that opens them (listed under View > Other
+// Windows unless a bar places it), and the start page opens at first idle when the StartupAction
+// option says so. A document that is a text editor shows its text in a plain text box; with toolbar
+// customization on, the toolbars' context menu offers Customize.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -103,6 +105,9 @@ namespace Devart.Shell.Studio
             modules.InitializeCommands();
             RegisterCommandHandlers();
             modules.Setup();
+            var bars = (CommandBarService)ServiceManager.CommandBars;
+            foreach (var window in toolWindows.Keys.Where(id => id != StartPageId && !bars.Controls.Any(c => c.CommandName == id && c.Group == "ToolWindows")))
+                bars.AddBarControl(CommandBarControlType.Button, window, "ToolWindows", "CRViewOtherWindowsMenu", 1000);
             using (var layout = Parameters.DefaultLayoutResourceAssembly?.GetManifestResourceStream(Parameters.DefaultLayoutResourceName ?? string.Empty))
                 DefaultLayout = layout == null ? null : System.Xml.Linq.XDocument.Load(layout);
             MainForm = CreateMainForm();
@@ -192,16 +197,34 @@ namespace Devart.Shell.Studio
             {
                 var page = new TabPage(window.Document.Moniker) { Tag = window };
                 ((Window)window).Control = page;
+                if (window.Document is ITextEditor editor)
+                {
+                    var box = new TextBox { Name = "Editor", Multiline = true, AcceptsTab = true, ScrollBars = ScrollBars.Both, Dock = DockStyle.Fill, Text = editor.Text };
+                    box.TextChanged += (s, e) => editor.Text = box.Text;
+                    page.Controls.Add(box);
+                }
                 tabs.TabPages.Add(page);
                 tabs.SelectedTab = page;
             };
             tabs.SelectedIndexChanged += (s, e) => documents.ActiveWindow = tabs.SelectedTab?.Tag as IWindow;
             form.Controls.Add(tabs);
+            var toolbars = new List<ToolStrip>();
             foreach (var toolbar in bars.Bars.Where(b => b.Type == CommandBarType.ToolBar && b.Visible).OrderByDescending(b => b.Order))
             {
                 var strip = new ToolStrip { Name = toolbar.Name, Text = toolbar.DisplayName };
                 strip.Items.AddRange(CreateItems(bars, toolbar.Name, false));
                 form.Controls.Add(strip);
+                toolbars.Insert(0, strip);
+            }
+            if (Parameters.UI.ToolbarsCustomization)
+            {
+                var customizeMenu = new ContextMenuStrip();
+                customizeMenu.Items.Add(new ToolStripMenuItem("&Customize...", null, (s, e) =>
+                {
+                    using (var dialog = new CustomizeDialog(toolbars, command => CreateItem(command, false)))
+                        dialog.ShowDialog(form);
+                }) { Name = "Customize" });
+                toolbars.ForEach(t => t.ContextMenuStrip = customizeMenu);
             }
             var menu = new MenuStrip { Name = "CRMainMenu" };
             menu.Items.AddRange(CreateItems(bars, "CRMainMenu", true));
@@ -240,12 +263,7 @@ namespace Devart.Shell.Studio
                     continue;
                 if (control.BeginGroup)
                     entries.Add(Tuple.Create(control.Order, (ToolStripItem)new ToolStripSeparator()));
-                ToolStripItem item = menu ? new ToolStripMenuItem(command.Text) : (ToolStripItem)new ToolStripButton(command.Text);
-                item.Name = command.Group + "." + command.Name;
-                item.ToolTipText = command.ToolTip;
-                item.Tag = command;
-                item.Click += (s, e) => ((ICommandTarget)ServiceManager.Commands).InvokeCommand(command, null);
-                entries.Add(Tuple.Create(control.Order, item));
+                entries.Add(Tuple.Create(control.Order, CreateItem(command, menu)));
             }
             var items = entries.OrderBy(e => e.Item1).Select(e => e.Item2).ToList();
             // In a menu a separator stands only between two items.
@@ -253,6 +271,17 @@ namespace Devart.Shell.Studio
                 items = items.Where((item, i) => !(item is ToolStripSeparator)
                     || i > 0 && !(items[i - 1] is ToolStripSeparator) && items.Skip(i + 1).Any(n => !(n is ToolStripSeparator))).ToList();
             return items.ToArray();
+        }
+
+        /// <summary>A menu item or toolbar button that invokes the command.</summary>
+        static ToolStripItem CreateItem(ICommand command, bool menu)
+        {
+            ToolStripItem item = menu ? new ToolStripMenuItem(command.Text) : (ToolStripItem)new ToolStripButton(command.Text);
+            item.Name = command.Group + "." + command.Name;
+            item.ToolTipText = command.ToolTip;
+            item.Tag = command;
+            item.Click += (s, e) => ((ICommandTarget)ServiceManager.Commands).InvokeCommand(command, null);
+            return item;
         }
 
         /// <summary>Before a menu opens, its commands' update handlers give each item its state.</summary>
