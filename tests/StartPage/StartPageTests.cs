@@ -80,6 +80,54 @@ namespace Tests.StartPage
         }
 
         /// <summary>
+        /// The start page shows its window's links; Copy Databases names the edition that has it
+        /// where the edition lacks it (Pro), not in Enterprise. A link runs its command, and as no
+        /// module here registers these, UnsupportedFeature shows the not-supported message.
+        /// </summary>
+        [Fact]
+        public void StartPageShowsLinksThatRunTheirCommands()
+        {
+            var links = new[] { "Copy Databases", "Service Manager", "Server Variables", "Table Maintenance", "Flush" };
+            Assert.Equal(links, StartPageLinks(out string message));
+            Assert.Equal(ErrorsRes.FeatureNotSupported, message);
+            SetSetting("ProductEditionSite", "Pro");
+            try
+            {
+                Assert.Equal(links.Take(1).Concat(new[] { "Ent" }).Concat(links.Skip(1)), StartPageLinks(out message));
+            }
+            finally
+            {
+                SetSetting("ProductEditionSite", "Ent");
+            }
+        }
+
+        /// <summary>The texts on the start page after first idle, and the message its first link's click shows.</summary>
+        static string[] StartPageLinks(out string message)
+        {
+            string[] texts = null;
+            string shown = null;
+            using (StudioApplication studio = Tests.Studio.StartTests.CreateStudio())
+            {
+                studio.Started += (s, e) =>
+                {
+                    var page = studio.MainForm.Controls.OfType<TabControl>().Single().TabPages["22FAD0BA-CC6D-49EE-9C0C-0A12BA977E93"];
+                    var controls = page.Controls[0].Controls[0].Controls.Cast<Control>();
+                    texts = controls.Select(c => c.Text).ToArray();
+                    MessageDialog.Interactive = false;
+                    MessageDialog.Show(null); // clears an earlier test's message
+                    var link = (LinkLabel)controls.First();
+                    typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+                    shown = MessageDialog.LastMessage;
+                    studio.MainForm.Close();
+                };
+                studio.Start();
+            }
+            message = shown;
+            return texts;
+        }
+
+        /// <summary>
         /// The ticker reads the feed the studio's rssFeed setting names (here a file), steps through its
         /// headlines with their links and wraps both ways.
         /// </summary>
@@ -93,7 +141,7 @@ namespace Tests.StartPage
             MethodInfo getNews = typeof(RssTickerViewModel).GetMethod("GetNews", BindingFlags.NonPublic | BindingFlags.Instance);
             try
             {
-                SetFeed(feed);
+                SetSetting("rssFeed", feed);
                 using (StudioApplication studio = Tests.Studio.StartTests.CreateStudio())
                 using (var ticker = new RssTickerViewModel())
                 {
@@ -110,17 +158,17 @@ namespace Tests.StartPage
             }
             finally
             {
-                SetFeed(null);
+                SetSetting("rssFeed", null);
                 File.Delete(feed);
             }
         }
 
-        static void SetFeed(string value)
+        static void SetSetting(string key, string value)
         {
             Configuration config = ConfigurationManager.OpenExeConfiguration(typeof(StudioApplication).Assembly.Location);
-            config.AppSettings.Settings.Remove("rssFeed");
+            config.AppSettings.Settings.Remove(key);
             if (value != null)
-                config.AppSettings.Settings.Add("rssFeed", value);
+                config.AppSettings.Settings.Add(key, value);
             config.Save();
         }
     }

@@ -14,7 +14,8 @@ namespace App.StartPage
 
 		public StartPageWindow()
 		{
-			startPageModel = new StudioStartPageModel();
+			startPageModel = new StudioStartPageModel(CreateCopyDatabaseLink(), CreateDatabaseServicesCommandLink(), CreateServerVariablesCommandLink(), CreateTableMaintenanceCommandLink(), CreateDatabaseFlushCommandLink());
+			Controls.Add(startPageModel.CreateView());
 		}
 
 		/// <summary>

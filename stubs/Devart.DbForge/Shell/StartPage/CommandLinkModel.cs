@@ -1,15 +1,43 @@
-// Stand-in for the shared layer's start page model: the studio's page model and its command
-// links (a link runs a command given by group and name; editions name where it is offered).
+// Stand-in for the shared layer's start page model: the studio's page model, which shows its
+// command links on plain WinForms controls, and the links (a link runs a command given by group
+// and name; editions name where it is offered).
 using System;
 using System.Drawing;
+using System.Windows.Forms;
 using Devart.Shell;
 
 namespace Devart.DbForge.Shell.StartPage.Model
 {
     public class StudioStartPageModel : IDisposable
     {
+        readonly CommandLinkModel[] links;
+        readonly ToolTip toolTip = new ToolTip();
+
+        public StudioStartPageModel(params CommandLinkModel[] links)
+        {
+            this.links = links;
+        }
+
+        /// <summary>The links one a line, each with its tooltip and, after it, the edition it names.</summary>
+        public Control CreateView()
+        {
+            var view = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true };
+            foreach (CommandLinkModel link in links)
+            {
+                var label = new LinkLabel { Name = link.Id, Text = link.Text, AutoSize = true };
+                label.LinkClicked += (s, e) => link.Execute();
+                toolTip.SetToolTip(label, link.ToolTip);
+                view.Controls.Add(label);
+                if (link.Edition != null)
+                    view.Controls.Add(new Label { Text = link.Edition, AutoSize = true });
+                view.SetFlowBreak(view.Controls[view.Controls.Count - 1], true);
+            }
+            return view;
+        }
+
         public void Dispose()
         {
+            toolTip.Dispose();
         }
     }
 
@@ -36,6 +64,14 @@ namespace Devart.DbForge.Shell.StartPage.Model
         public string Edition { get; }
         public string UpgradeEdition { get; }
 
-        public static Image CreateImage(int imageId) => ServiceManager.Images.GetImage(imageId);
+        /// <summary>The image by id from the shell's image service, none where the shell has no such service.</summary>
+        public static Image CreateImage(int imageId) => ServiceManager.Images?.GetImage(imageId);
+
+        /// <summary>Runs the registered command, else UnsupportedFeature (the not-supported message).</summary>
+        public void Execute()
+        {
+            ICommand command = ServiceManager.Commands.FindCommand(CommandName, CommandGroup) ?? ServiceManager.Commands.FindCommand("UnsupportedFeature", "Standard");
+            ((ICommandTarget)ServiceManager.Commands).InvokeCommand(command, null);
+        }
     }
 }
