@@ -1,11 +1,14 @@
 using System;
+using System.Data;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using Devart.DbForge;
 using Devart.DbForge.MySql;
 using Devart.DbForge.SqlSearch;
 using Devart.Shell;
 using Devart.Shell.Common;
+using SqlSearch.Bindings;
 using Xunit;
 
 namespace Tests.Search
@@ -39,67 +42,106 @@ namespace Tests.Search
         static string[] Found(DbObjectFindOperation operation) =>
             operation.Results.Select(r => r.ObjectType + ":" + r.Name).OrderBy(s => s).ToArray();
 
-        [Fact]
-        public void SearchWindow_FindsObjectsThroughTheBindingAndShowsCaptions()
+        static SqlSearchToolWindow OpenWindow(global::StudioShell.StudioApplication studio)
         {
-            new Module().Attach();
-            Assert.Equal("search-for-database-objects", CommonHelpKeywords.GetWebTopic("B40D5583-8019-491C-B9F3-C558019EA512"));
-            var attribute = (ToolWindowAttribute)Attribute.GetCustomAttribute(typeof(SqlSearchToolWindows.MySqlSearchToolWindow), typeof(ToolWindowAttribute));
-            Assert.Equal("Search", attribute.Feature);
-
-            using (var window = new SqlSearchToolWindows.MySqlSearchToolWindow())
-            using (var finished = new ManualResetEventSlim())
-            {
-                window.Connection = provider.ConnectionSupport;
-                window.Databases.Add(db.Database);
-                window.Mode = ObjectSearchMode.DataAndDefinition;
-                window.SearchFinished += delegate { finished.Set(); };
-                window.ExecuteSearch("customer");
-                Assert.True(finished.Wait(30000));
-
-                var names = window.ResultsList.Items.Cast<System.Windows.Forms.ListViewItem>()
-                    .Select(i => ((SearchResult)i.Tag).ObjectType + ":" + ((SearchResult)i.Tag).Name).ToList();
-                Assert.Contains("Table:customers", names);
-                Assert.Contains("View:customer_names", names);
-                Assert.Contains("Procedure:find_customer", names);
-                Assert.Contains("Function:customer_count", names);
-                Assert.Contains("Column:customer_id", names);
-                Assert.Contains("ForeignKey:fk_orders_customer", names);
-
-                // The schema column is not bound for MySQL; the databases column has its own caption.
-                Assert.DoesNotContain(SearchColumnNames.Schema, window.ShownColumns);
-                Assert.Equal(new[] { "Databases", "Owner", "Name", "Object Type", "Found In", "Matches" },
-                    window.ResultsList.Columns.Cast<System.Windows.Forms.ColumnHeader>().Select(c => c.Text));
-                Assert.Equal(1, ((AnalyticsService)ServiceManager.Analytics).Features["SqlSearch.DataAndDefinition"] > 0 ? 1 : 0);
-
-                window.ApplyFilterText("find_");
-                Assert.Single(window.ResultsList.Items);
-            }
+            ServiceManager.Commands.InvokeCommand("B40D5583-8019-491C-B9F3-C558019EA512", "ToolWindows", null);
+            return (SqlSearchToolWindow)studio.MainForm.Controls.OfType<TabControl>().Single().SelectedTab.Controls[0];
         }
 
-        /// <summary>
-        /// The studio's search window, opened by its command, searches on the studio's current
-        /// connection and tracks the search with the studio's analytics.
-        /// </summary>
-        [Fact]
-        public void StudioSearchWindow_SearchesOnTheCurrentConnection()
+        static string[] Shown(SqlSearchToolWindow window) =>
+            window.ResultsList.Items.Cast<ListViewItem>().Select(i => (SearchResult)i.Tag).Select(r => r.Database + "." + r.Name + " (" + r.ObjectType + ")").OrderBy(s => s).ToArray();
+
+        static string[] Search(SqlSearchToolWindow window, string text)
         {
-            ServiceManager.RemoveService<IAnalyticsService>();
+            using (var finished = new ManualResetEventSlim())
+            {
+                EventHandler done = delegate { finished.Set(); };
+                window.SearchFinished += done;
+                window.ExecuteSearch(text);
+                Assert.True(finished.Wait(30000));
+                window.SearchFinished -= done;
+            }
+            return Shown(window);
+        }
+
+        /// <summary>Runs the test on the search window of a studio loaded with a current connection.</summary>
+        static void WithWindow(Action<SqlSearchToolWindow, MySqlConnectionSupport> test)
+        {
             using (var studio = Tests.Studio.StartTests.CreateStudio())
             using (var support = new MySqlConnectionSupport(MariaDbFixture.ConnectionString))
-            using (var finished = new ManualResetEventSlim())
             {
                 studio.Load();
                 ServiceManager.Connections.CurrentConnection = new DataConnection(support);
-                ServiceManager.Commands.InvokeCommand("B40D5583-8019-491C-B9F3-C558019EA512", "ToolWindows", null);
-                var window = (SqlSearchToolWindow)studio.MainForm.Controls.OfType<System.Windows.Forms.TabControl>().Single().SelectedTab.Controls[0];
-                window.SearchFinished += delegate { finished.Set(); };
-                window.ExecuteSearch("customer_count");
-
-                Assert.True(finished.Wait(30000));
-                Assert.Contains(window.ResultsList.Items.Cast<System.Windows.Forms.ListViewItem>(), i => ((SearchResult)i.Tag).Name == "customer_count");
+                test(OpenWindow(studio), support);
             }
         }
+
+        [Fact]
+        public void SearchBox_IsAllowedOnlyWithACurrentConnection()
+        {
+            bool before = true, after = false;
+            EventHandler check = null;
+            using (var studio = Tests.Studio.StartTests.CreateStudio())
+            using (var support = new MySqlConnectionSupport(MariaDbFixture.ConnectionString))
+            {
+                studio.Started += (s, e) =>
+                {
+                    var host = OpenWindow(studio).Controls.OfType<SearchHost>().Single();
+                    before = host.Enabled;
+                    ServiceManager.Connections.CurrentConnection = new DataConnection(support);
+                    check = delegate { after = host.Enabled; studio.MainForm.Close(); };
+                    Application.Idle += check;
+                };
+                studio.Start();
+                Application.Idle -= check;
+            }
+            Assert.False(before);
+            Assert.True(after);
+        }
+
+        [Fact]
+        public void SearchWindow_SearchesTheCurrentConnectionAndTheDatabasesItHasNow() => WithWindow((window, support) =>
+        {
+            Assert.Contains("search_fixture.customer_count (Function)", Search(window, "customer_count"));
+            support.Dispose();
+            using (var other = new MySqlConnectionSupport(MariaDbFixture.ConnectionString))
+            {
+                ServiceManager.Connections.CurrentConnection = new DataConnection(other);
+                IDbCommand command = other.CreateCommand();
+                command.CommandText = "DROP DATABASE IF EXISTS search_later; CREATE DATABASE search_later; CREATE TABLE search_later.later_orders (id INT)";
+                command.ExecuteNonQuery();
+                string[] found = Search(window, "later_orders");
+                command.CommandText = "DROP DATABASE search_later";
+                command.ExecuteNonQuery();
+                Assert.Contains("search_later.later_orders (Table)", found);
+            }
+        });
+
+        [Fact]
+        public void SearchWindow_SearchesInTheChosenMode_WithMatchCase_AndTheTickedTypes() => WithWindow((window, support) =>
+        {
+            window.ModeBox.SelectedItem = ObjectSearchMode.Definition;
+            Assert.Equal(new[] { "Table", "View" }, window.TypesBox.Items.Cast<string>());
+            Assert.Equal(new[] { "search_fixture.customer_names (View)", "search_fixture.customers (Table)" }, Search(window, "alice"));
+            window.MatchCaseBox.Checked = true;
+            Assert.Empty(Search(window, "alice"));
+            window.MatchCaseBox.Checked = false;
+            window.TypesBox.SetItemChecked(1, false);
+            Assert.Equal(new[] { "search_fixture.customers (Table)" }, Search(window, "alice"));
+        });
+
+        [Fact]
+        public void SearchWindow_FiltersTheResults_AndShowsANewSearchUnfiltered() => WithWindow((window, support) =>
+        {
+            Assert.Equal("search-for-database-objects", CommonHelpKeywords.GetWebTopic("B40D5583-8019-491C-B9F3-C558019EA512"));
+            Assert.Equal(new[] { "Databases", "Owner", "Name", "Object Type", "Found In", "Matches" },
+                window.ResultsList.Columns.Cast<ColumnHeader>().Select(c => c.Text));
+            Assert.Equal(4, Search(window, "customer").Length);
+            window.FilterBox.Text = "find_";
+            Assert.Equal(new[] { "search_fixture.find_customer (Procedure)" }, Shown(window));
+            Assert.Equal(new[] { "search_fixture.orders (Table)", "search_fixture.orders_before_insert (Trigger)", "search_fixture.purge_orders (Event)" }, Search(window, "orders"));
+            Assert.Empty(window.FilterBox.Text);
+        });
 
         [Fact]
         public void NameMode_MatchesEveryKindOfObjectByName()

@@ -28,6 +28,7 @@ namespace SqlSearch.Bindings
     public void rFhMEWv6Hw(SearchBinding searchBinding)
     {
       binding = searchBinding;
+      Enabled = binding.SearchAllowed;
       button.Click += delegate { binding.ExecuteSearch(textBox.Text); };
       textBox.KeyDown += delegate (object sender, KeyEventArgs e) { if (e.KeyCode == Keys.Enter) binding.ExecuteSearch(textBox.Text); };
       binding.PropertyChanged += OnBindingChanged;

@@ -15,7 +15,8 @@ namespace Devart.DbForge.SqlSearch
 {
   /// <summary>
   /// Search tool window of one provider: the search box binding starts and cancels the provider's
-  /// search on a worker thread, and the results list shows the found objects.
+  /// search on a worker thread on the current connection, the options choose the mode, match case and
+  /// object types, and the results list shows the found objects, filtered by the filter box.
   /// </summary>
   public class SqlSearchToolWindow : ToolWindowControl
   {
@@ -25,6 +26,11 @@ namespace Devart.DbForge.SqlSearch
     private readonly SearchBinding binding;
     private readonly ResultsFilter filter;
     private readonly ListView list = new ListView();
+    private readonly FlowLayoutPanel options = new FlowLayoutPanel();
+    private readonly ComboBox modeBox = new ComboBox();
+    private readonly CheckBox matchCaseBox = new CheckBox();
+    private readonly CheckedListBox typesBox = new CheckedListBox();
+    private readonly TextBox filterBox = new TextBox();
     private readonly List<string> shownColumns = new List<string>();
     private DbObjectFindOperation current;
 
@@ -48,36 +54,39 @@ namespace Devart.DbForge.SqlSearch
         string caption = ItemProvider.GetPropertyDisplayName(column);
         list.Columns.Add(caption != column ? caption : new ResourceDisplayNameAttribute(typeof(CommonServicesSR), column).DisplayName);
       }
+      list.SelectedIndexChanged += delegate { filter.Selected = list.SelectedItems.Count > 0 ? list.SelectedItems[0].Tag : null; };
+      modeBox.DropDownStyle = ComboBoxStyle.DropDownList;
+      foreach (ObjectSearchMode mode in Enum.GetValues(typeof(ObjectSearchMode)))
+        modeBox.Items.Add(mode);
+      modeBox.SelectedIndexChanged += OnModeChanged;
+      modeBox.SelectedItem = binding.ObjectSearchMode;
+      matchCaseBox.Text = "Match case";
+      matchCaseBox.AutoSize = true;
+      typesBox.CheckOnClick = true;
+      typesBox.MultiColumn = true;
+      typesBox.Width = 400;
+      typesBox.Height = 50;
+      filterBox.TextChanged += delegate { ApplyFilterText(filterBox.Text); };
+      options.Dock = DockStyle.Top;
+      options.AutoSize = true;
+      options.Controls.AddRange(new Control[] { modeBox, matchCaseBox, typesBox, new Label { Text = "Filter", AutoSize = true }, filterBox });
       host.Dock = DockStyle.Top;
+      Application.Idle += OnIdle;
+      Disposed += delegate { Application.Idle -= OnIdle; };
       Controls.Add(list);
+      Controls.Add(options);
       Controls.Add(host);
     }
 
     public IDbObjectFindProvider Provider { get; }
     public ISearchResultItemProvider ItemProvider { get; }
-    public List<string> Databases { get; } = new List<string>();
-    public List<string> ObjectTypes { get; } = new List<string>();
-    public bool MatchCase { get; set; }
     public IList<string> ShownColumns { get { return shownColumns; } }
     public ListView ResultsList { get { return list; } }
+    public ComboBox ModeBox { get { return modeBox; } }
+    public CheckBox MatchCaseBox { get { return matchCaseBox; } }
+    public CheckedListBox TypesBox { get { return typesBox; } }
+    public TextBox FilterBox { get { return filterBox; } }
     public event EventHandler SearchFinished;
-
-    public IConnectionSupport Connection
-    {
-      get { return Provider.ConnectionSupport; }
-      set { Provider.ConnectionSupport = value; }
-    }
-
-    public ObjectSearchMode Mode
-    {
-      get { return binding.ObjectSearchMode; }
-      set
-      {
-        binding.ObjectSearchMode = value;
-        ObjectTypes.Clear();
-        ObjectTypes.AddRange(Provider.GetSearchObjectTypes(value));
-      }
-    }
 
     /// <summary>Starts a search for the text, or cancels the running one (the box's button).</summary>
     public void ExecuteSearch(string text)
@@ -85,21 +94,31 @@ namespace Devart.DbForge.SqlSearch
       binding.ExecuteSearch(text);
     }
 
-    public void ApplyFilterText(string text)
+    private void ApplyFilterText(string text)
     {
       binding.ApplyFilterText(text);
       ShowResults();
     }
 
+    /// <summary>The search box is allowed while there is a current connection.</summary>
+    private void OnIdle(object sender, EventArgs e)
+    {
+      binding.SearchAllowed = DataConnectionUtils.GetCurrentConnection() != null;
+    }
+
+    /// <summary>Sets the binding's mode and offers the mode's object types, all ticked.</summary>
+    private void OnModeChanged(object sender, EventArgs e)
+    {
+      binding.ObjectSearchMode = (ObjectSearchMode)modeBox.SelectedItem;
+      typesBox.Items.Clear();
+      foreach (string type in Provider.GetSearchObjectTypes(binding.ObjectSearchMode))
+        typesBox.Items.Add(type, true);
+    }
+
     private void OnStartSearch(object sender, EventArgs e)
     {
-      if (Connection == null)
-        Connection = DataConnectionUtils.GetCurrentConnection()?.ConnectionSupport as IConnectionSupport;
-      if (Databases.Count == 0)
-        Databases.AddRange(Provider.GetAvailableDatabases());
-      if (ObjectTypes.Count == 0)
-        ObjectTypes.AddRange(Provider.GetSearchObjectTypes(binding.ObjectSearchMode));
-      var operation = new DbObjectFindOperation(binding.SearchString, binding.ObjectSearchMode, Databases.ToList(), ObjectTypes.ToList(), MatchCase);
+      Provider.ConnectionSupport = DataConnectionUtils.GetCurrentConnection()?.ConnectionSupport as IConnectionSupport;
+      var operation = new DbObjectFindOperation(binding.SearchString, binding.ObjectSearchMode, Provider.GetAvailableDatabases(), typesBox.CheckedItems.Cast<string>().ToList(), matchCaseBox.Checked);
       current = operation;
       binding.SearchProcessing = true;
       ThreadPool.QueueUserWorkItem(delegate
@@ -125,11 +144,13 @@ namespace Devart.DbForge.SqlSearch
         current.Cancel();
     }
 
+    /// <summary>Shows the new results unfiltered: the filter box and the filter's text are cleared.</summary>
     private void Finish(DbObjectFindOperation operation)
     {
+      filterBox.Text = string.Empty;
       filter.Items.Clear();
       filter.Items.AddRange(operation.Results);
-      filter.tR7Yn3koL();
+      filter.Xe5D15CJ8(string.Empty);
       ShowResults();
       binding.SearchProcessing = false;
       if (SearchFinished != null)
