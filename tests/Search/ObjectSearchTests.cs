@@ -144,10 +144,11 @@ namespace Tests.Search
         });
 
         [Fact]
-        public void NameMode_MatchesEveryKindOfObjectByName()
+        public void NameMode_MatchesEveryKindOfObjectByName_HonouringMatchCase()
         {
             Assert.Equal(new[] { "Event:purge_orders", "Table:orders", "Trigger:orders_before_insert" },
                 Found(Find("ORDERS", ObjectSearchMode.Name)));
+            Assert.Empty(Find("ORDERS", ObjectSearchMode.Name, true).Results);
             Assert.Equal(new[] { "Function:customer_count", "Procedure:find_customer", "Table:customers", "View:customer_names" },
                 Found(Find("customer", ObjectSearchMode.Name)));
         }

@@ -827,9 +827,9 @@ namespace ObjectFinder
 							names[0] = reader.GetString((type == "Column" || type == "Udf") ? 0 : 1);
 					}
 
-					// The condition is applied as a case-insensitive regular expression, whatever
-					// MatchCase is set to.
-					if (Regex.Match(names[0], condition, RegexOptions.IgnoreCase).Success)
+					// The condition is applied as a regular expression, case-insensitive unless
+					// MatchCase is set.
+					if (Regex.Match(names[0], condition, FindOptions.MatchCase ? RegexOptions.None : RegexOptions.IgnoreCase).Success)
 					{
 						list.Add(new DbObjectInfo(
 							String.IsNullOrEmpty(itemName) ? schemaname : itemName, string.Empty, // schema
