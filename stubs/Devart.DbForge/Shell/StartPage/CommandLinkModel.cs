@@ -1,6 +1,6 @@
 // Stand-in for the shared layer's start page model: the studio's page model, which shows its
-// command links on plain WinForms controls, and the links (a link runs a command given by group
-// and name; editions name where it is offered).
+// command links on plain WinForms controls, and the links (a link names a command by group and
+// name; editions name where it is offered).
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -18,14 +18,17 @@ namespace Devart.DbForge.Shell.StartPage.Model
             this.links = links;
         }
 
-        /// <summary>The links one a line, each with its tooltip and, after it, the edition it names.</summary>
-        public Control CreateView()
+        /// <summary>
+        /// The links one a line, each with its tooltip and, after it, the edition it names; a click
+        /// hands the link to run.
+        /// </summary>
+        public Control CreateView(Action<CommandLinkModel> run)
         {
             var view = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true };
             foreach (CommandLinkModel link in links)
             {
                 var label = new LinkLabel { Name = link.Id, Text = link.Text, AutoSize = true };
-                label.LinkClicked += (s, e) => link.Execute();
+                label.LinkClicked += (s, e) => run(link);
                 toolTip.SetToolTip(label, link.ToolTip);
                 view.Controls.Add(label);
                 if (link.Edition != null)
@@ -66,12 +69,5 @@ namespace Devart.DbForge.Shell.StartPage.Model
 
         /// <summary>The image by id from the shell's image service, none where the shell has no such service.</summary>
         public static Image CreateImage(int imageId) => ServiceManager.Images?.GetImage(imageId);
-
-        /// <summary>Runs the registered command, else UnsupportedFeature (the not-supported message).</summary>
-        public void Execute()
-        {
-            ICommand command = ServiceManager.Commands.FindCommand(CommandName, CommandGroup) ?? ServiceManager.Commands.FindCommand("UnsupportedFeature", "Standard");
-            ((ICommandTarget)ServiceManager.Commands).InvokeCommand(command, null);
-        }
     }
 }
