@@ -77,19 +77,23 @@ namespace Tests.Search
         }
 
         [Fact]
-        public void SearchBox_IsAllowedOnlyWithACurrentConnection()
+        public void SearchBox_IsAllowedOnlyWithACurrentConnection_AndTheTypesFollowIt()
         {
-            bool before = true, after = false;
+            bool before = true, after = false, udfBefore = true, udfAfter = false;
             EventHandler check = null;
             using (var studio = Tests.Studio.StartTests.CreateStudio())
             using (var support = new MySqlConnectionSupport(MariaDbFixture.ConnectionString))
             {
                 studio.Started += (s, e) =>
                 {
-                    var host = OpenWindow(studio).Controls.OfType<SearchHost>().Single();
+                    var window = OpenWindow(studio);
+                    var host = window.Controls.OfType<SearchHost>().Single();
+                    window.Provider.ConnectionSupport = null;
+                    window.ModeBox.SelectedItem = ObjectSearchMode.DataAndDefinition;
                     before = host.Enabled;
+                    udfBefore = window.TypesBox.Items.Contains("Udf");
                     ServiceManager.Connections.CurrentConnection = new DataConnection(support);
-                    check = delegate { after = host.Enabled; studio.MainForm.Close(); };
+                    check = delegate { after = host.Enabled; udfAfter = window.TypesBox.Items.Contains("Udf"); studio.MainForm.Close(); };
                     Application.Idle += check;
                 };
                 studio.Start();
@@ -97,6 +101,8 @@ namespace Tests.Search
             }
             Assert.False(before);
             Assert.True(after);
+            Assert.False(udfBefore);
+            Assert.True(udfAfter);
         }
 
         [Fact]
@@ -139,6 +145,8 @@ namespace Tests.Search
             Assert.Equal(4, Search(window, "customer").Length);
             window.FilterBox.Text = "find_";
             Assert.Equal(new[] { "search_fixture.find_customer (Procedure)" }, Shown(window));
+            window.FilterBox.Text = string.Empty;
+            Assert.Equal(4, Shown(window).Length);
             Assert.Equal(new[] { "search_fixture.orders (Table)", "search_fixture.orders_before_insert (Trigger)", "search_fixture.purge_orders (Event)" }, Search(window, "orders"));
             Assert.Empty(window.FilterBox.Text);
         });

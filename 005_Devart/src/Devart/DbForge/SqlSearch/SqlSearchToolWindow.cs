@@ -33,6 +33,7 @@ namespace Devart.DbForge.SqlSearch
     private readonly TextBox filterBox = new TextBox();
     private readonly List<string> shownColumns = new List<string>();
     private DbObjectFindOperation current;
+    private IDataConnection connection;
 
     protected SqlSearchToolWindow(Guid providerId)
     {
@@ -94,16 +95,27 @@ namespace Devart.DbForge.SqlSearch
       binding.ExecuteSearch(text);
     }
 
+    /// <summary>Filters the results by the text; an empty box shows them all.</summary>
     private void ApplyFilterText(string text)
     {
+      if (text.Length == 0)
+        filter.Xe5D15CJ8(text);
       binding.ApplyFilterText(text);
       ShowResults();
     }
 
-    /// <summary>The search box is allowed while there is a current connection.</summary>
+    /// <summary>
+    /// The search box is allowed while there is a current connection; when it changes, the provider
+    /// gets it and the object types follow it.
+    /// </summary>
     private void OnIdle(object sender, EventArgs e)
     {
       binding.SearchAllowed = DataConnectionUtils.GetCurrentConnection() != null;
+      if (connection == DataConnectionUtils.GetCurrentConnection())
+        return;
+      connection = DataConnectionUtils.GetCurrentConnection();
+      Provider.ConnectionSupport = connection?.ConnectionSupport as IConnectionSupport;
+      OnModeChanged(this, EventArgs.Empty);
     }
 
     /// <summary>Sets the binding's mode and offers the mode's object types, all ticked.</summary>
