@@ -110,10 +110,11 @@ namespace Devart.DbForge.SqlSearch
     /// </summary>
     private void OnIdle(object sender, EventArgs e)
     {
-      binding.SearchAllowed = DataConnectionUtils.GetCurrentConnection() != null;
-      if (connection == DataConnectionUtils.GetCurrentConnection())
+      IDataConnection currentConnection = DataConnectionUtils.GetCurrentConnection();
+      binding.SearchAllowed = currentConnection != null;
+      if (connection == currentConnection)
         return;
-      connection = DataConnectionUtils.GetCurrentConnection();
+      connection = currentConnection;
       Provider.ConnectionSupport = connection?.ConnectionSupport as IConnectionSupport;
       OnModeChanged(this, EventArgs.Empty);
     }
