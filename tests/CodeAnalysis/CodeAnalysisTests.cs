@@ -34,7 +34,7 @@ namespace Tests.CodeAnalysis
             }
         }
 
-        static string[] Run(string sql, RecordingTarget target)
+        static string[] Run(string sql, IProgressTarget target)
         {
             var context = new CodeAnalysisContext();
             var operation = new CodeAnalysisOperation(ServiceManager.GetContainer(Constants.MySqlProviderId),
@@ -70,6 +70,12 @@ namespace Tests.CodeAnalysis
             new MySqlCodeAnalysisModule().InvokeCommand(new FakeCommand(), null);
 
             Assert.False(editor.ResultsShown.WaitOne(1000));
+
+            // A target that was cancelled once still runs a later analysis.
+            var target = new ProgressDialogs.DialogProgressTarget(editor);
+            Run("SELECT * FROM t", target);
+            editor.ProgressResult = f => System.Windows.Forms.DialogResult.OK;
+            Assert.Single(Run("SELECT * FROM t", target));
         }
 
         [Fact]

@@ -85,6 +85,10 @@ namespace ProgressDialogs
 							_progressForm.DialogResult = DialogResult.OK;
 							_progressForm = null;
 						}
+						// On the UI thread, after any cancel from the dialog: a cancelled run leaves
+						// the next one a fresh token.
+						if (_cts.IsCancellationRequested)
+							_cts = new CancellationTokenSource();
 					}));
 		}
 

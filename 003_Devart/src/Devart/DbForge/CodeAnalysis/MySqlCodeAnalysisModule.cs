@@ -47,10 +47,11 @@ namespace Devart.DbForge.CodeAnalysis
 			var editor = document.TextEditor;
 			var context = new CodeAnalysisContext();
 			var progressTarget = new DialogProgressTarget(editor);
+			var cancellation = progressTarget.CancellationToken;
 			// A run cancelled from the progress dialog shows no results.
 			context.Analyzed += delegate
 			{
-				if (!progressTarget.CancellationToken.IsCancellationRequested)
+				if (!cancellation.IsCancellationRequested)
 					ServiceManager.SyncInvoke.BeginInvoke(new Action(() => ShowFindings(editor, context.Findings)), null);
 			};
 			new CodeAnalysisOperation(Container, new SqlTokenSource(editor.Text), context, progressTarget).Start();
