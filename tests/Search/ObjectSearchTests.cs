@@ -179,6 +179,10 @@ namespace Tests.Search
 
             Assert.Empty(Find("alice", ObjectSearchMode.Definition, true).Results);
             Assert.Equal(new[] { "Table:customers" }, Found(Find("secret", ObjectSearchMode.Definition, false, "Table")));
+
+            Assert.True(provider.GetObjectsForDataSearch(db.Database, operation, out var tables, out var tablesWithoutViews));
+            Assert.Equal(new[] { "customer_names", "customers", "orders" }, tables.OrderBy(t => t));
+            Assert.Equal(new[] { "customers", "orders" }, tablesWithoutViews.OrderBy(t => t));
         }
 
         [Fact]

@@ -62,9 +62,9 @@ namespace ObjectFinder
 			out IEnumerable<string> tables, out IEnumerable<string> tablesWithoutViews)
 		{
 			// this overload of GetTableNames is used twice: from here and from the overload without a callback
-			tables = GetTableNames(database, true, false, asyncCallback).Select(t => t.Value);
+			tables = GetTableNames(database, true, true, asyncCallback).Select(t => t.Value);
 
-			tablesWithoutViews = GetTableNames(database, false, true, asyncCallback).Select(t => t.Value);
+			tablesWithoutViews = GetTableNames(database, true, false, asyncCallback).Select(t => t.Value);
 
 			return true;
 		}
