@@ -130,9 +130,9 @@ namespace RssTicker
 		{
 			if (IsDisposed())
 				return;
-			// With no items loaded yet the timer is restarted, so the next tick tries the load
-			// again.
-			if (News == null || News.Count == 0)
+			// With no items loaded yet, or while the worker may still be filling or clearing the
+			// list, the timer is restarted, so the next tick tries again.
+			if (worker.IsBusy || News == null || News.Count == 0)
 			{
                 if (!timer.Enabled)
 				    timer.Start();
@@ -157,7 +157,7 @@ namespace RssTicker
 		{
 			if (IsDisposed())
 				return;
-			if (News == null || News.Count == 0)
+			if (worker.IsBusy || News == null || News.Count == 0)
 			{
                 if (!timer.Enabled)
 				    timer.Start();

@@ -136,11 +136,11 @@ namespace Devart.DbForge.StartPage
                 Image img = ServiceManager.Images.GetImage(imageId);
                 if (img != null)
                 {
-                    // The image is centred within the clip rectangle, not the whole control, so a
-                    // partial repaint can shift it.
+                    // The image sits at the control's left edge, centred on its height like the
+                    // text, whatever part of it is repainted.
                     e.Graphics.DrawImage(img,
-                        e.ClipRectangle.X,
-                        e.ClipRectangle.Y + (e.ClipRectangle.Height-img.Height)/2,
+                        0,
+                        (this.Height-img.Height)/2,
                         img.Width,
                         img.Height);
 

@@ -143,8 +143,8 @@ namespace Devart.DbForge.MySql.App
 
 		private void CommandUiHandlerProductTour(ICommand command, ref CommandStatus status, object commandArgs)
 		{
-			ProductTour tour = new ProductTour();
-			tour.ShowDialog();
+			using (ProductTour tour = new ProductTour())
+				tour.ShowDialog();
 		}
 
 		public override IOptionGroup CreateOptionGroup(string id)
