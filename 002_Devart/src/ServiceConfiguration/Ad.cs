@@ -251,21 +251,29 @@ namespace AdService {
         private void OnTimerElapsed(object sender, System.Timers.ElapsedEventArgs e) {
             // The timer is paused while the rule runs so a slow TryShow cannot overlap the next
             // tick on another thread.
-            timer.Stop();
+            // The sender is used, since Dispose may clear the field while a tick runs.
+            System.Timers.Timer tickTimer = (System.Timers.Timer)sender;
+            tickTimer.Stop();
             if (ShowRule()) {
-                timer.Start();
+                tickTimer.Start();
             }
         }
 
         private bool ShowRule() {
             // Once the rule reports it was shown, the whole service stops: the rule is cleared,
-            // the history is released and the timer is not restarted.
-            if (currentRule.HasShown()) {
+            // the history is released and the timer is not restarted. A Stop on another thread may
+            // already have cleared the rule, which ends the ticks the same way.
+            AdRule rule = currentRule;
+            if (rule == null) {
+                return false;
+            }
+
+            if (rule.HasShown()) {
                 Stop();
                 return false;
             }
 
-            currentRule.TryShow();
+            rule.TryShow();
             return true;
         }
     }
