@@ -3,9 +3,9 @@ using Devart.DbForge.Ad.Model;
 
 abstract class AdRule
 {
-	private ShowTracker campaignRule;
-	private EventHandler showRequire;
-	private bool shouldShow;
+	private ShowTracker showTracker;
+	private EventHandler shown;
+	private bool hasShown;
 	private Campaign campaign;
 	private ShowInfo showInfo;
 
@@ -14,29 +14,29 @@ abstract class AdRule
 
 	public AdRule(Campaign c, ShowInfo s)
 	{
-		campaignRule = new ShowTracker();
+		showTracker = new ShowTracker();
 		SetCampaign(c);
 		SetShowInfo(s);
 	}
 
 	public void AddShown(EventHandler value)
 	{
-		showRequire += value;
+		shown += value;
 	}
 
 	public void RemoveShown(EventHandler value)
 	{
-		showRequire -= value;
+		shown -= value;
 	}
 
 	public bool HasShown()
 	{
-		return shouldShow;
+		return hasShown;
 	}
 
 	private void SetHasShown(bool value)
 	{
-		shouldShow = value;
+		hasShown = value;
 	}
 
 	public string GetCampaignName()
@@ -71,9 +71,9 @@ abstract class AdRule
 		if (HasShown()) return;
 
 		// On a conflict the tracker is told to proceed and no show happens on this call.
-		if (campaignRule.Conflicts())
+		if (showTracker.Conflicts())
 		{
-			campaignRule.Success();
+			showTracker.Success();
 			return;
 		}
 
@@ -88,9 +88,9 @@ abstract class AdRule
 		// The flag is set before listeners run, so a listener calling TryShow again cannot fire
 		// twice.
 		SetHasShown(true);
-		if (showRequire != null)
+		if (shown != null)
 		{
-			showRequire(this, EventArgs.Empty);
+			shown(this, EventArgs.Empty);
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace ServiceConfiguration {
         private string configFilePath;
 
         public AdConfigurationLoader(IProductInfo productInfo) {
-            ConfigFilePath = productInfo.GetString((ProductInfoString)35);
+            ConfigFilePath = productInfo.GetString(ProductInfoString.AdConfigUri);
             try {
                 // With no entry assembly, the default exe configuration is read first so that the
                 // settings file next to the product assembly, read below, overrides any "adConfig"
@@ -78,7 +78,7 @@ namespace AdService {
             // The show history lives per user under ApplicationData, in a folder built from two
             // product-info strings, so it survives restarts and keeps repeat rules working across
             // sessions.
-            cacheFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ServiceManager.Shell.ProductInfo.GetString((ProductInfoString)7), ServiceManager.Shell.ProductInfo.GetString((ProductInfoString)6), "ad.cache");
+            cacheFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ServiceManager.Shell.ProductInfo.GetString(ProductInfoString.CompanyFolder), ServiceManager.Shell.ProductInfo.GetString(ProductInfoString.ProductFolder), "ad.cache");
         }
 
         public void Dispose() {
@@ -125,14 +125,14 @@ namespace AdService {
             // active for that whole day.
             currentRule = SelectRule(campaignLoader.Campaigns(), DateTime.Today);
             if (currentRule != null) {
-                Tracer.WriteInfoLine("Ad | Create scheduler: '{0}'", new object[]{currentRule.GetCampaignName()});
+                Tracer.WriteInfoLine("Ad | Create scheduler: '{0}'", currentRule.GetCampaignName());
                 currentRule.AddShown(new EventHandler(OnRuleShown));
                 timer.Enabled = true;
             }
         }
 
         public void Stop() {
-            Tracer.WriteInfoLine("Ad | Service stop.", new object[]{configurationLoader.ConfigFilePath});
+            Tracer.WriteInfoLine("Ad | Service stop.", configurationLoader.ConfigFilePath);
             stopped = true;
             if (campaignLoader != null) {
                 campaignLoader.Dispose();
@@ -151,7 +151,7 @@ namespace AdService {
         }
 
         private async Task LoadCampaignsAsync() {
-            Tracer.WriteInfoLine("Ad | Load: '{0}'", new object[]{configurationLoader.ConfigFilePath});
+            Tracer.WriteInfoLine("Ad | Load: '{0}'", configurationLoader.ConfigFilePath);
             // Timeout 5000 is in milliseconds; this limits the whole request to five seconds.
             WebRequest request = WebRequest.Create(configurationLoader.ConfigFilePath);
             request.Credentials = CredentialCache.DefaultCredentials;
@@ -225,7 +225,7 @@ namespace AdService {
             }
 
             AdRule rule = (AdRule)sender;
-            Tracer.WriteInfoLine("Ad | Scheduler '{0}' done.", new object[]{rule.GetCampaignName()});
+            Tracer.WriteInfoLine("Ad | Scheduler '{0}' done.", rule.GetCampaignName());
             // Only the date is stored, so a daily or two-day rule compares whole days, not hours
             // since the last show.
             rule.GetShowInfo().LastShowed = DateTime.Now.Date;
@@ -381,7 +381,7 @@ namespace NagWindow {
             // and Top 810.
             Left = screen.WorkingArea.Right - Width - screenMargin;
             Top = screen.WorkingArea.Bottom - Height - screenMargin;
-            Devart.Shell.Common.Tracer.WriteInfoLine("Ad | Nag form ({0}, {1})", new object[]{Left, Top});
+            Devart.Shell.Common.Tracer.WriteInfoLine("Ad | Nag form ({0}, {1})", Left, Top);
         }
 
         private Screen GetOwnerScreen() {
