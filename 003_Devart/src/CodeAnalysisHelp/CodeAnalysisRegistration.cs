@@ -86,7 +86,7 @@ namespace CodeAnalysisHelp
             var webKeywords = new Dictionary<string, string>();
 
             var profile = container.Resolve<CodeAnalysisProfile>();
-            ((OptionGroup)profile).SetDefaults();
+            profile.SetDefaults();
 			profile.EnumRules(delegate(CodeAnalysisRule rule, OptionInfo optionInfo)
 			{
 				if (rule != null)
