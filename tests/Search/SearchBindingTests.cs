@@ -22,8 +22,8 @@ namespace Tests.Search
             var binding = new SearchBinding(new SearchState(), new SearchHost());
             binding.ObjectSearchMode = ObjectSearchMode.Name;
             var raised = new List<string>();
-            binding.AddSearchCompleted(delegate { raised.Add("start:" + binding.SearchString); });
-            binding.AddSearchInProgress(delegate { raised.Add("cancel"); });
+            binding.AddStartSearchRequest(delegate { raised.Add("start:" + binding.SearchString); });
+            binding.AddCancelSearchRequest(delegate { raised.Add("cancel"); });
 
             binding.ExecuteSearch("orders");
             binding.SearchProcessing = true;

@@ -26,17 +26,17 @@ namespace SqlSearch.Bindings
     public string HighlightText { get; private set; }
     public event EventHandler Changed;
 
-    public object Iq8ECZBV9()
+    public object GetSelected()
     {
       return Selected;
     }
 
-    public void NG2IYAaE6(object searchParameter)
+    public void SetHighlightText(object searchParameter)
     {
       HighlightText = searchParameter == null ? null : searchParameter.ToString();
     }
 
-    public void tR7Yn3koL()
+    public void ApplyFilter()
     {
       Filtered.Clear();
       foreach (object item in Items)
@@ -48,10 +48,10 @@ namespace SqlSearch.Bindings
         Changed(this, EventArgs.Empty);
     }
 
-    public void Xe5D15CJ8(string finderOptionSets)
+    public void SetFilterText(string text)
     {
-      filterText = finderOptionSets;
-      tR7Yn3koL();
+      filterText = text;
+      ApplyFilter();
     }
   }
 }

@@ -11,19 +11,19 @@ namespace SqlSearch.Bindings
     #region Fields
 
     private bool searchAllowed;
-    private SearchState controller;
-    private SearchHost searchView;
-    private ResultsFilter _viewModelUpdater;
+    private SearchState state;
+    private SearchHost host;
+    private ResultsFilter filter;
     #endregion
 
     #region Constructors
 
-    public SearchBinding(SearchState master, SearchHost host)
+    public SearchBinding(SearchState state, SearchHost host)
     {
-      searchView = host;
-      searchView.rFhMEWv6Hw(this);
-      controller = master;
-      _viewModelUpdater = new ResultsFilter();
+      this.host = host;
+      host.Bind(this);
+      this.state = state;
+      filter = new ResultsFilter();
     }
 
     #endregion
@@ -32,32 +32,32 @@ namespace SqlSearch.Bindings
 
     public bool ReadSearchAllowedFlag()
     {
-      return controller.EDZt5XRL1I();
+      return state.GetSearchAllowed();
     }
 
     public void WriteSearchAllowedFlag(bool value)
     {
-      controller.FAUtsr6pvQ(value);
+      state.SetSearchAllowed(value);
     }
 
     public bool ReadSearchActiveFlag()
     {
-      return controller.BCTtXBIp5J();
+      return state.GetSearchActive();
     }
 
     public void WriteSearchActiveFlag(bool value)
     {
-      controller.RhbthcmuFy(value);
+      state.SetSearchActive(value);
     }
 
     public bool ReadHighlightFlag()
     {
-      return controller.z9PtFW7ZjG();
+      return state.GetHighlight();
     }
 
     public void WriteHighlightFlag(bool value)
     {
-      controller.YA8tqocMDm(value);
+      state.SetHighlight(value);
     }
 
     #endregion
@@ -81,8 +81,8 @@ namespace SqlSearch.Bindings
           {
             // A change may come from a worker thread, so handlers are raised on the window's
             // thread when it needs marshalling.
-            if (searchView.InvokeRequired)
-              searchView.Invoke(new Action(RaiseSearchAllowedChanged));
+            if (host.InvokeRequired)
+              host.Invoke(new Action(RaiseSearchAllowedChanged));
             else
               PropertyChanged(this, new PropertyChangedEventArgs("SearchAllowed"));
           }
@@ -95,11 +95,11 @@ namespace SqlSearch.Bindings
     {
       get
       {
-        return controller.SearchString;
+        return state.SearchString;
       }
       set
       {
-        controller.SearchString = value;
+        state.SearchString = value;
         if (PropertyChanged != null)
           PropertyChanged(this, new PropertyChangedEventArgs("SearchString"));
       }
@@ -109,11 +109,11 @@ namespace SqlSearch.Bindings
     {
       get
       {
-        return controller.SearchProcessing;
+        return state.SearchProcessing;
       }
       set
       {
-        controller.SearchProcessing = value;
+        state.SearchProcessing = value;
         if (PropertyChanged != null)
           PropertyChanged(this, new PropertyChangedEventArgs("SearchProcessing"));
       }
@@ -123,13 +123,13 @@ namespace SqlSearch.Bindings
     {
       get
       {
-        return controller.ObjectSearchMode;
+        return state.ObjectSearchMode;
       }
       set
       {
-        if (controller.ObjectSearchMode != value)
+        if (state.ObjectSearchMode != value)
         {
-          controller.ObjectSearchMode = value;
+          state.ObjectSearchMode = value;
           if (PropertyChanged != null)
           {
             PropertyChanged(this, new PropertyChangedEventArgs("ObjectSearchMode"));
@@ -144,7 +144,7 @@ namespace SqlSearch.Bindings
 
     public object GetSelectedItem()
     {
-      return _viewModelUpdater.Iq8ECZBV9();
+      return filter.GetSelected();
     }
 
     /// <summary>
@@ -168,9 +168,9 @@ namespace SqlSearch.Bindings
       {
         // The search text is stored before the start event so handlers see the new text.
         this.SearchString = parameter.ToString();
-        _viewModelUpdater.NG2IYAaE6(parameter);
+        filter.SetHighlightText(parameter);
 
-        _viewModelUpdater.tR7Yn3koL();
+        filter.ApplyFilter();
       }
       else
       {
@@ -188,12 +188,12 @@ namespace SqlSearch.Bindings
       Devart.Shell.ServiceManager.Analytics.TrackFeature("SqlSearch." + ObjectSearchMode);
     }
 
-    public void ApplyFilterText(string finderOptionSets)
+    public void ApplyFilterText(string filterText)
     {
-      // Null or empty option text leaves the filter unchanged.
-      if (string.IsNullOrEmpty(finderOptionSets)) return;
+      // Null or empty filter text leaves the filter unchanged.
+      if (string.IsNullOrEmpty(filterText)) return;
 
-      _viewModelUpdater.Xe5D15CJ8(finderOptionSets);
+      filter.SetFilterText(filterText);
     }
     #endregion
 
@@ -209,14 +209,14 @@ namespace SqlSearch.Bindings
     private event EventHandler CancelSearchRequest;
 
     /// <summary>
-    /// Despite the name, this subscribes to the start request raised by ExecuteSearch.
+    /// Subscribes to the start request raised by ExecuteSearch.
     /// </summary>
-    public void AddSearchCompleted(EventHandler handler)
+    public void AddStartSearchRequest(EventHandler handler)
     {
       StartSearchRequest += handler;
     }
 
-    public void RemoveSearchCompleted(EventHandler handler)
+    public void RemoveStartSearchRequest(EventHandler handler)
     {
       StartSearchRequest -= handler;
     }
@@ -224,12 +224,12 @@ namespace SqlSearch.Bindings
     /// <summary>
     /// Subscribes to the cancel request raised when ExecuteSearch runs during a search.
     /// </summary>
-    public void AddSearchInProgress(EventHandler handler)
+    public void AddCancelSearchRequest(EventHandler handler)
     {
       CancelSearchRequest += handler;
     }
 
-    public void RemoveSearchInProgress(EventHandler handler)
+    public void RemoveCancelSearchRequest(EventHandler handler)
     {
       CancelSearchRequest -= handler;
     }

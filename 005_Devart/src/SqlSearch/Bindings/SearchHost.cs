@@ -25,7 +25,7 @@ namespace SqlSearch.Bindings
 
     public SearchBinding Binding { get { return binding; } }
 
-    public void rFhMEWv6Hw(SearchBinding searchBinding)
+    public void Bind(SearchBinding searchBinding)
     {
       binding = searchBinding;
       Enabled = binding.SearchAllowed;

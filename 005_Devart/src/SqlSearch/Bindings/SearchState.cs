@@ -9,12 +9,12 @@ namespace SqlSearch.Bindings
     private bool searchActive;
     private bool highlight = true;
 
-    public bool EDZt5XRL1I() { return searchAllowed; }
-    public void FAUtsr6pvQ(bool value) { searchAllowed = value; }
-    public bool BCTtXBIp5J() { return searchActive; }
-    public void RhbthcmuFy(bool value) { searchActive = value; }
-    public bool z9PtFW7ZjG() { return highlight; }
-    public void YA8tqocMDm(bool value) { highlight = value; }
+    public bool GetSearchAllowed() { return searchAllowed; }
+    public void SetSearchAllowed(bool value) { searchAllowed = value; }
+    public bool GetSearchActive() { return searchActive; }
+    public void SetSearchActive(bool value) { searchActive = value; }
+    public bool GetHighlight() { return highlight; }
+    public void SetHighlight(bool value) { highlight = value; }
 
     public string SearchString { get; set; }
     public bool SearchProcessing { get; set; }

@@ -42,8 +42,8 @@ namespace Devart.DbForge.SqlSearch
       ItemProvider = container.Resolve<ISearchResultItemProvider>();
       binding = new SearchBinding(state, host);
       filter = ResultsFilter.LastCreated;
-      binding.AddSearchCompleted(OnStartSearch);
-      binding.AddSearchInProgress(OnCancelSearch);
+      binding.AddStartSearchRequest(OnStartSearch);
+      binding.AddCancelSearchRequest(OnCancelSearch);
 
       list.View = View.Details;
       list.Dock = DockStyle.Fill;
@@ -99,7 +99,7 @@ namespace Devart.DbForge.SqlSearch
     private void ApplyFilterText(string text)
     {
       if (text.Length == 0)
-        filter.Xe5D15CJ8(text);
+        filter.SetFilterText(text);
       binding.ApplyFilterText(text);
       ShowResults();
     }
@@ -163,7 +163,7 @@ namespace Devart.DbForge.SqlSearch
       filterBox.Text = string.Empty;
       filter.Items.Clear();
       filter.Items.AddRange(operation.Results);
-      filter.Xe5D15CJ8(string.Empty);
+      filter.SetFilterText(string.Empty);
       ShowResults();
       binding.SearchProcessing = false;
       if (SearchFinished != null)
