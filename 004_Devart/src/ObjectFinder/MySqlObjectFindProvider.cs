@@ -87,7 +87,7 @@ namespace ObjectFinder
 			return string.Format(
 				CultureInfo.InvariantCulture,
 				"SELECT * FROM {0} LIMIT {1}",
-				new object[] { tableName, "0" });
+				tableName, "0");
 		}
 
 		// do the database object search
@@ -448,16 +448,16 @@ namespace ObjectFinder
 					{
 						reader = QueryHelper.ExecuteReader(
 							operation.Command,
-							string.Format(CultureInfo.InvariantCulture, sql, new object[] {
+							string.Format(CultureInfo.InvariantCulture, sql,
 							nameConverter.DoubleStringQuote(fullObjectName.Key),
-							nameConverter.DoubleStringQuote(fullObjectName.Value) }),
+							nameConverter.DoubleStringQuote(fullObjectName.Value)),
 							serverInfo);
 					}
 					else
 					{
 						reader = QueryHelper.ExecuteReader(
 							operation.Command,
-							string.Format(CultureInfo.InvariantCulture, sql, new object[] { name }),
+							string.Format(CultureInfo.InvariantCulture, sql, name),
 							serverInfo);
 					}
 				}
