@@ -11,7 +11,7 @@ namespace Tests.Options
         public void SchemesReadTheirOwnLayouts()
         {
             Assert.Contains("Name=\"MSSMS\"", Read(new MssmsShortcuts.MssmsShortcutScheme()));
-            Assert.Contains("Name=\"VC6\"", Read(new aX4m19O5cSfnZlrWX7.Vc6ShortcutScheme()));
+            Assert.Contains("Name=\"VC6\"", Read(new SchemeCollections.Vc6ShortcutScheme()));
         }
 
         static string Read(IShortcutSchemeComponent scheme)

@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Devart.Shell;
 using Devart.Shell.Studio;
-using dNN6PGeOPFQafSnDUW;
+using Shell.Commands;
 using RssTicker;
 using StudioShell;
 using Xunit;

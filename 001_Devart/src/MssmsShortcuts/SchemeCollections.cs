@@ -19,7 +19,7 @@ namespace MssmsShortcuts
 	}
 }
 
-namespace aX4m19O5cSfnZlrWX7
+namespace SchemeCollections
 {
 	/// <summary>
 	/// Same pattern as the MSSMS scheme; only the scheme name and resource file differ.

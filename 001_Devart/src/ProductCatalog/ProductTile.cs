@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Windows.Media;
 
-using ProductItem = jK9YuFmCsEBoc5j7Qe.JumpToViewModel;
+using ProductItem = StartPage.JumpToViewModel;
 
 namespace ProductCatalog
 {

@@ -48,17 +48,17 @@ namespace ProductInformation
             // same Image instance.
             if (type == ProductImage.SplashLogo)
             {
-                return ProductImages.ProductImageHelper.LoadHotImage(this, aDKJHxWOJLFHWHXXTy.ProductResources.l6FcT65d8());
+                return ProductImages.ProductImageHelper.LoadHotImage(this, ProductResources.SplashLogo());
             }
             if (type == ProductImage.ApplicationIco)
             {
                 // Unlike the logos, the application icon is loaded again from XAML at 48 by 48 on
                 // every call.
-                return XamlImage.Load(aDKJHxWOJLFHWHXXTy.ProductResources.JJoJhgns9(), 48, 48, true);
+                return XamlImage.Load(ProductResources.ApplicationIcon(), 48, 48, true);
             }
             if (type == ProductImage.AboutLogo)
             {
-                return ProductImages.ProductImageHelper.CreateOverlayImage(aDKJHxWOJLFHWHXXTy.ProductResources.rNL7PpI5R(), aDKJHxWOJLFHWHXXTy.ProductResources.JJoJhgns9());
+                return ProductImages.ProductImageHelper.CreateOverlayImage(ProductResources.AboutImage(), ProductResources.ApplicationIcon());
             }
             // Image types not handled above come from the base class.
             return base.GetImage(type);
@@ -67,7 +67,7 @@ namespace ProductInformation
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override Icon LoadIcon()
         {
-            return aDKJHxWOJLFHWHXXTy.ProductResources.Studio;
+            return ProductResources.Studio;
         }
     }
 }

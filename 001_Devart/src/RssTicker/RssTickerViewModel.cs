@@ -6,7 +6,6 @@ using System.ServiceModel.Syndication;
 using System.Windows.Forms;
 using System.ComponentModel;
 using Devart.Shell.Common;
-using yOcoXV19ojFS2ygSOs;
 
 namespace RssTicker
 {

@@ -7,10 +7,10 @@ using Devart.DbForge.MySql;
 using Devart.DbForge.Resources.MySql;
 using Devart.Shell;
 using Devart.Shell.Controls;
-using StartPageItem = jK9YuFmCsEBoc5j7Qe.JumpToViewModel;
+using StartPageItem = StartPage.JumpToViewModel;
 using StartPageGroup = ProductCatalog.ProductTile;
-using MenuCommand = dNN6PGeOPFQafSnDUW.ShellCommandInvoker;
-using LinkCommand = fjrABAShxJSxR3TUdb.OpenLinkCommand;
+using MenuCommand = Shell.Commands.ShellCommandInvoker;
+using LinkCommand = Shell.Commands.OpenLinkCommand;
 
 namespace StartPage
 {

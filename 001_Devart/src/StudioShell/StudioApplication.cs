@@ -11,7 +11,7 @@ using App.MenuRegistration;
 using App.TrialActivation;
 using Features;
 using MySqlStudio;
-using dl;
+using CommandRegistration;
 
 namespace StudioShell
 {

@@ -2,7 +2,7 @@ using System;
 using Devart.DbForge;
 using Devart.Shell;
 using Devart.Shell.Integration.Interfaces;
-using dl;
+using CommandRegistration;
 
 namespace App.MenuRegistration
 {

@@ -15,7 +15,7 @@ namespace App.StartPage
 		public StartPageWindow()
 		{
 			startPageModel = new StudioStartPageModel(CreateCopyDatabaseLink(), CreateDatabaseServicesCommandLink(), CreateServerVariablesCommandLink(), CreateTableMaintenanceCommandLink(), CreateDatabaseFlushCommandLink());
-			Controls.Add(startPageModel.CreateView(link => new dNN6PGeOPFQafSnDUW.ShellCommandInvoker(link.CommandGroup, link.CommandName).Execute(null)));
+			Controls.Add(startPageModel.CreateView(link => new Shell.Commands.ShellCommandInvoker(link.CommandGroup, link.CommandName).Execute(null)));
 		}
 
 		/// <summary>

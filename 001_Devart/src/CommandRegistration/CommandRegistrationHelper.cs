@@ -4,7 +4,7 @@ using Devart.Shell.Core.Interfaces.Services.Command;
 using Devart.Shell.Integration.Interfaces;
 using NewSqlTool;
 
-namespace dl
+namespace CommandRegistration
 {
     /// <summary>
     /// Joins the studio's command registrations. The module-specific Register*Commands calls

@@ -1,6 +1,6 @@
 using System.Runtime.CompilerServices;
 
-namespace VdKW0SONGLVqvjFr1X
+namespace Vc6Shortcuts
 {
     #region Public Types
 

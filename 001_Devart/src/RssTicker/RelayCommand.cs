@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Input;
 
-namespace yOcoXV19ojFS2ygSOs
+namespace RssTicker
 {
 	// The command the RSS ticker's next and previous buttons bind to: it runs the given action.
 	internal class RelayCommand : ICommand

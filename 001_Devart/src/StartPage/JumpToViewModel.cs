@@ -1,7 +1,7 @@
 using System.Windows.Input;
 using Devart.Shell.Common;
 
-namespace jK9YuFmCsEBoc5j7Qe
+namespace StartPage
 {
 	class JumpToViewModel: ViewModelBase
     {

@@ -1,7 +1,7 @@
 using Devart.Shell;
 using CommandBase = Shell.Commands.AlwaysEnabledCommand;
 
-namespace dNN6PGeOPFQafSnDUW
+namespace Shell.Commands
 {
 	internal class ShellCommandInvoker : CommandBase
 	{

@@ -4,7 +4,7 @@ using Devart.Shell.Common.Utils;
 using System.Diagnostics;
 using CommandBase = Shell.Commands.AlwaysEnabledCommand;
 
-namespace fjrABAShxJSxR3TUdb
+namespace Shell.Commands
 {
 	# region OpenLinkCommand
 	internal class OpenLinkCommand : CommandBase
