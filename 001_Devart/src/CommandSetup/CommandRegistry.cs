@@ -22,7 +22,7 @@ namespace CommandSetup
 		public static void RegisterCommands()
 		{
 			ICommandService cs = ServiceManager.Commands;
-			ICommandBarService pls_cbs = ServiceManager.CommandBars;
+			ICommandBarService cbs = ServiceManager.CommandBars;
 			cs.AddCommand("NewSql", "Standard", "File", StudioSR.NewSqlEditorCmdText2, StudioSR.NewSqlEditorCmdToolTip, 1000, CommandBehaviour.Default);
 			cs.AddCommand("NewQuery", "Standard", "File", StudioSR.NewQueryBuilderCmdText, StudioSR.NewQueryBuilderCmdToolTip, 1002, CommandBehaviour.Default);
 			// Registered with no category, so it gets no File menu entry of its own, yet it shares
@@ -32,55 +32,55 @@ namespace CommandSetup
 			// ShellCommandInvoker runs when a named command cannot be found.
 			cs.AddCommand("UnsupportedFeature", "Standard", null, null, null, -1, CommandBehaviour.Default);
 
-			pls_cbs.AddCommandBar(CommandBarType.ToolBar, "ToolbarStandard", StudioSR.Standard, null, 10, true, null, null, Guid.Empty);
-			pls_cbs.AddBarControl(CommandBarControlType.Button, "Feedback", "Standard", "CRHelpMenu", 3020, null);
-			pls_cbs.AddBarControl(CommandBarControlType.Button, "SuggestFeature", "Standard", "CRHelpMenu", 3025, null);
-			pls_cbs.AddBarControl(CommandBarControlType.Button, "CheckUpdates", "Standard", "CRHelpMenu", 3030, null);
+			cbs.AddCommandBar(CommandBarType.ToolBar, "ToolbarStandard", StudioSR.Standard, null, 10, true, null, null, Guid.Empty);
+			cbs.AddBarControl(CommandBarControlType.Button, "Feedback", "Standard", "CRHelpMenu", 3020, null);
+			cbs.AddBarControl(CommandBarControlType.Button, "SuggestFeature", "Standard", "CRHelpMenu", 3025, null);
+			cbs.AddBarControl(CommandBarControlType.Button, "CheckUpdates", "Standard", "CRHelpMenu", 3030, null);
 			// Explorer and summary buttons are added only when their module or service exists, so
 			// the View menu carries no entries with nothing behind them.
 			if (ServiceManager.Modules.IsModuleRegistered(CommonModules.ObjectExplorerGuid))
 			{
-				pls_cbs.AddBarControl(CommandBarControlType.Button, "ShowExplorer", "ObjectExplorer", "CRViewMenu",
+				cbs.AddBarControl(CommandBarControlType.Button, "ShowExplorer", "ObjectExplorer", "CRViewMenu",
 					1010, null);
 			}
 			if (ServiceManager.Container.IsRegistered<ISummaryWindowService>())
 			{
-				pls_cbs.AddBarControl(CommandBarControlType.Button, "ShowSummary", "DbForge", "CRViewMenu", 1040, null);
+				cbs.AddBarControl(CommandBarControlType.Button, "ShowSummary", "DbForge", "CRViewMenu", 1040, null);
 			}
-			pls_cbs.AddBarControl(CommandBarControlType.Button, "ShowDocOutline", "Standard", "CRViewMenu", 1530, null);
-			pls_cbs.AddBarControl(CommandBarControlType.Button, "NewConnectionNew", "DbForge", "CRDatabaseMenu", 110, null);
-			pls_cbs.AddCommandBar(CommandBarType.MenuBar, "CRDatabaseMenu", StudioSR.DatabaseBar_DisplayName, "CRMainMenu", 540, true, null, null, Guid.Empty);
+			cbs.AddBarControl(CommandBarControlType.Button, "ShowDocOutline", "Standard", "CRViewMenu", 1530, null);
+			cbs.AddBarControl(CommandBarControlType.Button, "NewConnectionNew", "DbForge", "CRDatabaseMenu", 110, null);
+			cbs.AddCommandBar(CommandBarType.MenuBar, "CRDatabaseMenu", StudioSR.DatabaseBar_DisplayName, "CRMainMenu", 540, true, null, null, Guid.Empty);
 
 			// Toolbar positions; NewSql at 510 and NewQuery at 520 sit before Open at 1010, and
 			// BeginGroup on NewSql starts a new separator group.
 			int subOrder = 510,
 			fileOrder = 520;
 
-			pls_cbs.AddBarControl(CommandBarControlType.Button, "NewSql", "Standard", "ToolbarStandard", subOrder, CommandBarItemFlags.BeginGroup);
-			pls_cbs.AddBarControl(CommandBarControlType.Button, "NewQuery", "Standard", "ToolbarStandard", fileOrder, null);
-			pls_cbs.AddBarControl(CommandBarControlType.DDButton, "Open", "Standard", "ToolbarStandard",
+			cbs.AddBarControl(CommandBarControlType.Button, "NewSql", "Standard", "ToolbarStandard", subOrder, CommandBarItemFlags.BeginGroup);
+			cbs.AddBarControl(CommandBarControlType.Button, "NewQuery", "Standard", "ToolbarStandard", fileOrder, null);
+			cbs.AddBarControl(CommandBarControlType.DDButton, "Open", "Standard", "ToolbarStandard",
 					1010, "PopupRecentFiles");
-			pls_cbs.AddBarControl(CommandBarControlType.Button, "Save", "Standard", "ToolbarStandard",
+			cbs.AddBarControl(CommandBarControlType.Button, "Save", "Standard", "ToolbarStandard",
 								  1020, null);
-			pls_cbs.AddBarControl(CommandBarControlType.Button, "SaveAll", "Standard", "ToolbarStandard",
+			cbs.AddBarControl(CommandBarControlType.Button, "SaveAll", "Standard", "ToolbarStandard",
 								  1030, null);
-			pls_cbs.AddBarControl(CommandBarControlType.Button, "Cut", "Standard", "ToolbarStandard",
+			cbs.AddBarControl(CommandBarControlType.Button, "Cut", "Standard", "ToolbarStandard",
 								  1510, null);
-			pls_cbs.AddBarControl(CommandBarControlType.Button, "Copy", "Standard", "ToolbarStandard",
+			cbs.AddBarControl(CommandBarControlType.Button, "Copy", "Standard", "ToolbarStandard",
 								  1520, null);
-			pls_cbs.AddBarControl(CommandBarControlType.Button, "Paste", "Standard", "ToolbarStandard",
+			cbs.AddBarControl(CommandBarControlType.Button, "Paste", "Standard", "ToolbarStandard",
 								  1530, null);
 
-			pls_cbs.AddBarControl(CommandBarControlType.SplitButton, "Undo", "Standard", "ToolbarStandard",
+			cbs.AddBarControl(CommandBarControlType.SplitButton, "Undo", "Standard", "ToolbarStandard",
 								  2010, "PopupUndoList");
-			pls_cbs.AddBarControl(CommandBarControlType.SplitButton, "Redo", "Standard", "ToolbarStandard",
+			cbs.AddBarControl(CommandBarControlType.SplitButton, "Redo", "Standard", "ToolbarStandard",
 								  2020, "PopupRedoList");
 
 			// The same two commands appear a second time under the File > New menu, with their own
 			// order values there.
-			pls_cbs.AddBarControl(CommandBarControlType.Button, "NewSql", "Standard", "CRFileNew", 1010, null);
-			pls_cbs.AddBarControl(CommandBarControlType.Button, "NewQuery", "Standard", "CRFileNew", 1020, null);
-			pls_cbs.AddBarControl(CommandBarControlType.Button, "ShowStartPage", "Standard", "CRViewOtherWindowsMenu", 510, null);
+			cbs.AddBarControl(CommandBarControlType.Button, "NewSql", "Standard", "CRFileNew", 1010, null);
+			cbs.AddBarControl(CommandBarControlType.Button, "NewQuery", "Standard", "CRFileNew", 1020, null);
+			cbs.AddBarControl(CommandBarControlType.Button, "ShowStartPage", "Standard", "CRViewOtherWindowsMenu", 510, null);
 		}
 
 		/// <summary>
