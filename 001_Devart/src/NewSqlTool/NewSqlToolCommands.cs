@@ -9,7 +9,6 @@ namespace NewSqlTool
 		public static void RegisterNewSqlTool()
 		{
 			ICommandService commandService = ServiceManager.Commands;
-			ICommandBarService commandBarService = ServiceManager.CommandBars;
 
 			// This command is only placed by bar controls. Its handlers are attached in
 			// RegisterNewSqlToolHandlers.

@@ -355,7 +355,7 @@ namespace SqlEditorMenus
             target.RegisterCommandHandlers(
                                 LCAv4Mnncjt0LaodtQb.MBWh4WnReTiw1SQJC3E.OlNgx34j75(992),
                                 LCAv4Mnncjt0LaodtQb.MBWh4WnReTiw1SQJC3E.OlNgx34j75(912),
-                                SeparatorCallback,
+                                NotSupportedCallback,
                                 null);
             #endregion
         }
@@ -419,7 +419,7 @@ namespace SqlEditorMenus
         /// Handler for the placeholder command; it only reports that the feature is not supported.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void SeparatorCallback(Devart.Shell.ICommand c, ref Devart.Shell.CommandStatus e, object o)
+        private static void NotSupportedCallback(Devart.Shell.ICommand c, ref Devart.Shell.CommandStatus e, object o)
         {
             Devart.DbForge.DbForgeUtils.ShowNotSupportedMessage(Devart.Shell.ErrorsRes.FeatureNotSupported);
         }

@@ -22,7 +22,7 @@ namespace Shell.Commands
 		/// </summary>
 		public override void Execute(object parameter)
 		{
-			string uri = _uri.ToString();
+			string uri = _uri;
 			if (!String.IsNullOrEmpty(uri))
 			{
 				if (uri.StartsWith("mailto:", StringComparison.OrdinalIgnoreCase))

@@ -15,7 +15,6 @@ namespace CommandRegistration
         public static void RegisterCommands()
         {
             var svcCommands = ServiceManager.Commands;
-            var svcCbars = ServiceManager.CommandBars;
 
             // Every command here passes the same key from lookup 1118 as its second argument. A
             // command registered with a different key there would not sit alongside the others.
